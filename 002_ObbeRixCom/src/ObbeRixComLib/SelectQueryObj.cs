@@ -1,0 +1,3 @@
+namespace ObbeRixCom {
+    public enum ColumnType {colString, colValor, colDateTime, colDefValues}
+}
