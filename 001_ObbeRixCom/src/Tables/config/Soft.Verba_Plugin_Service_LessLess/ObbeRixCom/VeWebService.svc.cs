@@ -861,7 +861,7 @@ namespace ObbeRix
         public simplified_invoice simplifiedinvoice_update(String api_key, string simplified_invoice_id, simplified_invoice tempinvoice)
         {
             invoice tempinv = tempinvoice;
-            tempinv.type = "invoicereceipt";
+            tempinv.type = "simplifiedinvoice";
             invoice newinvoice = this.invoice_update(api_key, simplified_invoice_id, tempinv);
             return Invoice_To_SimplifiedInvoice(newinvoice);
 
@@ -1540,7 +1540,7 @@ namespace ObbeRix
         public receipt get_Receipt(String api_key, string document_id)
         {
             receipt rec = new receipt();
-            invoice newInvoice = invoice_get(api_key, document_id);
+            invoice newInvoice = invoice_get(api_key, document_id, "");
 
             rec.id = newInvoice.id;
             rec.status = newInvoice.status;
@@ -2355,6 +2355,7 @@ namespace ObbeRix
             retorno.discount_amount = i.DiscountAmount;
             retorno.total = i.Total;
             retorno.unit = i.Unit;
+            retorno.unit_price = i.UnitPrice; retorno.quantity = i.Quantity;
             return retorno;
         }
 
