@@ -126,7 +126,7 @@ namespace ObbeRixCom
                     // Valor
                     decimal d = MainMod.drdecimal(value);
                     Texto = MainMod.FDNum((double)d, aC.colNumDec);
-                    Valor = d.ToString(MainMod.FDNum1((double)d, aC.colNumDec));
+                    Valor = MainMod.FDNum1((double)d, aC.colNumDec);
 
                     Valor = MainMod.AlteraSepValorParaPonto(Valor);
                 }
