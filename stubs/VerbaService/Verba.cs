@@ -375,7 +375,7 @@ namespace VerbaService
                 {
                     d.DueDate = d.IDate;
                 }
-                d.sum_valorIliq = d.Discount = d.taxes = 0;
+                d.sum_valorIliq = d.Discount = d.taxes = 0.00m;
                 foreach (cItem i in (_cItems)d.Items)
                 {
                     cTax t = b.Taxes.FirstOrDefault(x => x.Id == i.Tax.Id && x.Id.Length > 0);
@@ -383,9 +383,9 @@ namespace VerbaService
                     {
                         i.Tax = Base.Copy(t);
                     }
-                    i.SubTotal = Math.Round(i.UnitPrice * i.Quantity, 2);
-                    i.DiscountAmount = Math.Round(i.SubTotal * i.Discount / 100, 2);
-                    i.TaxAmount = Math.Round((i.SubTotal - i.DiscountAmount) * i.Tax.TaxValue / 100, 2);
+                    i.SubTotal = Dinheiro(i.UnitPrice * i.Quantity);
+                    i.DiscountAmount = Dinheiro(i.SubTotal * i.Discount / 100);
+                    i.TaxAmount = Dinheiro((i.SubTotal - i.DiscountAmount) * i.Tax.TaxValue / 100);
                     i.Total = i.SubTotal - i.DiscountAmount + i.TaxAmount;
                     d.sum_valorIliq += i.SubTotal;
                     d.Discount += i.DiscountAmount;
@@ -395,6 +395,12 @@ namespace VerbaService
                 d.Total = d.before_taxes + d.taxes;
                 return Base.Copy(d);
             }
+        }
+
+        // An amount in cents, always written with two decimals.
+        private static decimal Dinheiro(decimal valor)
+        {
+            return Math.Round(valor, 2) + 0.00m;
         }
 
         // Type "" gives a document of any type.
@@ -467,7 +473,7 @@ namespace VerbaService
                     Id = b.Next("doc"), typee = Type, sequence_number = b.Next(Type), Status = "final", archived = "false",
                     IDate = string.IsNullOrEmpty(PaymentDate) ? DateTime.Today.ToString("yyyy-MM-dd") : PaymentDate,
                     Observations = Notes ?? "", Reference = PaymentMechanism ?? "", Client = Base.Copy(d.Client), RelatedTo = ID,
-                    CambioCurrency = d.CambioCurrency, sum_valorIliq = Amount, before_taxes = Amount, Total = Amount
+                    CambioCurrency = d.CambioCurrency, sum_valorIliq = Dinheiro(Amount), before_taxes = Dinheiro(Amount), Total = Dinheiro(Amount)
                 };
                 r.DueDate = r.IDate;
                 b.Docs.Add(r);
