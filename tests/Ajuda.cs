@@ -110,15 +110,19 @@ namespace Tests
                         {
                             Action<Form> resposta = porUsar[r].Value;
                             porUsar.RemoveAt(r);
-                            try
+                            // posted, so that the timer goes on ticking (and closing message boxes) while it runs
+                            f.BeginInvoke((Action)(() =>
                             {
-                                resposta(f);
-                            }
-                            catch (Exception ex)
-                            {
-                                erro = erro ?? ex;
-                                f.Close();
-                            }
+                                try
+                                {
+                                    resposta(f);
+                                }
+                                catch (Exception ex)
+                                {
+                                    erro = erro ?? ex;
+                                    f.Close();
+                                }
+                            }));
                         }
                     }
                 };

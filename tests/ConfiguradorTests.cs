@@ -1,0 +1,146 @@
+using System.Linq;
+using System.Windows.Forms;
+using ObbeRixCom;
+using ObbeRixSCM;
+using Xunit;
+using static Tests.Ajuda;
+
+namespace Tests
+{
+    // The configuration program's forms under Xvfb, against the SQL Server stand-in (sample databases Verba0001 and Verba0002).
+    public class ConfiguradorTests
+    {
+        private static void Empresas(params Empresa[] empresas)
+        {
+            ServiceConfig SC = new ServiceConfig();
+            SC.Server = SqlServer;
+            SC.Login = "sa";
+            SC.Password = "x";
+            SC.Empresas = empresas.ToList();
+            SC.SaveConfig();
+        }
+
+        private static void Clica(Control form, string botao)
+        {
+            Controlo<Button>(form, botao).PerformClick();
+        }
+
+        [Fact]
+        public void Janela_principal_grava_e_volta_a_ler_definicoes_e_empresas()
+        {
+            Empresas(new Empresa("0002", "CONTA", "Comércio", "K-0002"));
+            Ui(() =>
+            {
+                frmPrincipal f = new frmPrincipal();
+                f.Show();
+                Assert.Equal(SqlServer, Controlo<TextBox>(f, "txtServer").Text);
+                Controlo<TextBox>(f, "txtPrinter").Text = "PDF";
+                Controlo<TextBox>(f, "txtServerPort").Text = "8950";
+                eListView lvw = Controlo<eListView>(f, "lvwEmpresas");
+                lvw.setColumnValue(lvw.getItemIndex("0002"), "APIKey", "K-NOVA");
+                Clica(f, "butGravar");
+                f.Close();
+
+                frmPrincipal g = new frmPrincipal();
+                Assert.Equal(new[] { "PDF", "8950", "x" }, new[] { "txtPrinter", "txtServerPort", "txtPassword" }.Select(n => Controlo<TextBox>(g, n).Text));
+                Assert.Equal("K-NOVA", Controlo<eListView>(g, "lvwEmpresas").getColumnValue(0, "APIKey", true));
+            });
+            ServiceConfig SC = new ServiceConfig();
+            Assert.Equal(new[] { "0002", "CONTA", "K-NOVA" }, new[] { SC.Empresas[0].Codigo, SC.Empresas[0].AccountID, SC.Empresas[0].APIKey });
+        }
+
+        [Fact]
+        public void frmEmpresa_nova_empresa_carrega_a_base_e_grava_o_ObbeRix()
+        {
+            Empresas();
+            string chave = null;
+            Ui(() =>
+            {
+                frmPrincipal f = new frmPrincipal();
+                f.Show();
+                Clica(f, "butNova");
+                eListView lvw = Controlo<eListView>(f, "lvwEmpresas");
+                Assert.Equal(chave, lvw.getColumnValue(lvw.getItemIndex("0001"), "APIKey", true));
+                Assert.Equal("Jalridor Demonstração, Lda", lvw.getColumnValue(lvw.getItemIndex("0001"), "Descricao", true));
+            }, Resposta<frmEmpresa>(e =>
+            {
+                eCombo codigo = Controlo<eCombo>(e, "eselCodigo");
+                Assert.Equal(new object[] { "", "0001", "0002" }, codigo.Items.Cast<object>());
+                codigo.Chave = "0001";
+                Assert.Equal(new[] { "Jalridor Demonstração, Lda", "500000000", "2026" }, new[] { "txtDescricao", "txtContribuinte", "txtAno" }.Select(n => Controlo<TextBox>(e, n).Text));
+                Assert.Equal(new object[] { "", "FT-Fatura" }, Controlo<eCombo>(e, "eselInvoice").Items.Cast<object>());
+                Assert.Equal(new object[] { "", "OR-Orçamento", "PF-Fatura Pró-Forma" }, Controlo<eCombo>(e, "eselQuote").Items.Cast<object>());
+                Assert.Equal(new object[] { "", "RG-Recibo" }, Controlo<eCombo>(e, "eselPayment").Items.Cast<object>());
+                Clica(e, "butNewKey");
+                chave = Controlo<TextBox>(e, "txtAPIKey").Text;
+                Controlo<eCombo>(e, "eselInvoice").Chave = "FT";
+                Controlo<TextBox>(e, "txtClienteTemplate").Text = "C002";
+                Clica(e, "butOk");
+            }));
+            Assert.Equal(36, chave.Length);
+
+            using (System.Data.SqlClient.SqlConnection conn = new System.Data.SqlClient.SqlConnection(MainMod.ConnStrManual(SqlServer, "Verba0001", "sa", "x")))
+            {
+                conn.Open();
+                System.Data.SqlClient.SqlDataReader dr = new System.Data.SqlClient.SqlCommand("Select APIKey, Invoice, ClienteTemplate from ObbeRix", conn).ExecuteReader();
+                Assert.True(dr.Read());
+                Assert.Equal(new[] { chave, "FT", "C002" }, new[] { dr["APIKey"], dr["Invoice"], dr["ClienteTemplate"] });
+            }
+        }
+
+        [Fact]
+        public void frmEmpresa_recusa_codigo_vazio_chave_vazia_ou_repetida_e_empresa_ja_configurada()
+        {
+            Empresas(new Empresa("0002", "", "Comércio", "K-0002"));
+            Ui(() =>
+            {
+                frmPrincipal f = new frmPrincipal();
+                f.Show();
+                Clica(f, "butNova");
+                Assert.Equal(1, Controlo<eListView>(f, "lvwEmpresas").Items.Count);
+            }, Resposta<frmEmpresa>(e =>
+            {
+                eCombo codigo = Controlo<eCombo>(e, "eselCodigo");
+                TextBox chave = Controlo<TextBox>(e, "txtAPIKey");
+                Clica(e, "butOk");
+                codigo.Chave = "0001";
+                chave.Text = "";
+                Clica(e, "butOk");
+                chave.Text = "K-0002";
+                Clica(e, "butOk");
+                codigo.Chave = "0002";
+                chave.Text = "K-OUTRA";
+                Clica(e, "butOk");
+                Clica(e, "butCancelar");
+            }));
+            Assert.Equal(4, Mensagens.Count);
+            Assert.Contains("Não indicou o código da Empresa!", Mensagens[0]);
+            Assert.Contains("Não indicou a API Key!", Mensagens[1]);
+            Assert.Contains("A API Key já foi indicada!", Mensagens[2]);
+            Assert.Contains("O código da empresa indicada já foi configurado!", Mensagens[3]);
+        }
+
+        [Fact]
+        public void frmPesq_preenche_a_label_pelo_codigo_e_escolhe_da_lista()
+        {
+            TextBox txt = null;
+            Label lbl = null;
+            Ui(() =>
+            {
+                txt = new TextBox { Text = "C002" };
+                lbl = new Label();
+                new frmPesq().Pesq(SqlServer, "sa", "x", "Verba0001", "Clientes", "NumRegisto", "Codigo:Código;Descricao:Descrição;", txt, lbl, false);
+                Assert.Equal("Ana Ferreira", lbl.Text);
+                txt.Text = "NAO";
+                new frmPesq().Pesq(SqlServer, "sa", "x", "Verba0001", "Clientes", "NumRegisto", "Codigo:Código;Descricao:Descrição;", txt, lbl, false);
+                Assert.Equal("", lbl.Text);
+                new frmPesq().Pesq(SqlServer, "sa", "x", "Verba0002", "Utilizador", "NumRegisto", "Codigo:Código;Login:Login;", txt, lbl, true);
+            }, Resposta<frmPesq>(p =>
+            {
+                Controlo<eListView>(p, "lvwPesq").setSelectedItem(0);
+                Clica(p, "butOk");
+            }));
+            Assert.Equal(new[] { "AD", "gestor" }, new[] { txt.Text, lbl.Text });
+        }
+    }
+}
