@@ -62,6 +62,8 @@ namespace Tests
                 eListView lvw = Controlo<eListView>(f, "lvwEmpresas");
                 Assert.Equal(chave, lvw.getColumnValue(lvw.getItemIndex("0001"), "APIKey", true));
                 Assert.Equal("Jalridor Demonstração, Lda", lvw.getColumnValue(lvw.getItemIndex("0001"), "Descricao", true));
+                lvw.setSelectedItem("0001");
+                Clica(f, "butAlterar");
             }, Resposta<frmEmpresa>(e =>
             {
                 eCombo codigo = Controlo<eCombo>(e, "eselCodigo");
@@ -76,6 +78,12 @@ namespace Tests
                 Controlo<eCombo>(e, "eselInvoice").Chave = "FT";
                 Controlo<TextBox>(e, "txtClienteTemplate").Text = "C002";
                 Clica(e, "butOk");
+            }), Resposta<frmEmpresa>(e =>
+            {
+                Assert.False(Controlo<eCombo>(e, "eselCodigo").Enabled);
+                Assert.Equal(new[] { chave, "C002", "Ana Ferreira" }, new[] { "txtAPIKey", "txtClienteTemplate", "lblClienteTemplate" }.Select(n => Controlo<Control>(e, n).Text));
+                Assert.Equal("FT", Controlo<eCombo>(e, "eselInvoice").Chave);
+                Clica(e, "butCancelar");
             }));
             Assert.Equal(36, chave.Length);
 
