@@ -62,7 +62,6 @@ namespace System.ServiceModel.Web
         public string Method { get; set; } = "POST";
         public string UriTemplate { get; set; }
         public WebMessageFormat RequestFormat { get; set; }
-        public WebMessageFormat ResponseFormat { get; set; }
         public WebMessageBodyStyle BodyStyle { get; set; }
     }
 

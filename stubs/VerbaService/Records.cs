@@ -62,8 +62,6 @@ namespace VerbaService
     {
         private readonly List<cItem> mItems = new List<cItem>();
 
-        public int Count { get { return mItems.Count; } }
-
         public void Add(string Id, string Name, string Description, decimal UnitPrice, decimal Quantity, string Unit,
             decimal Discount, cTax Tax, bool Flag, int Number, string Text, object Extra)
         {
