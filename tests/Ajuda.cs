@@ -153,6 +153,18 @@ namespace Tests
             return new KeyValuePair<Type, Action<Form>>(typeof(T), f => resposta((T)f));
         }
 
+        // A click on a row of a list, as the mouse gives it: through Mono's own handling of the list's inner item control.
+        public static void Clique(ListView lista, int linha)
+        {
+            Control itens = (Control)typeof(ListView).GetField("item_control", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(lista);
+            System.Drawing.Rectangle r = lista.Items[linha].Bounds;
+            MouseEventArgs rato = new MouseEventArgs(MouseButtons.Left, 1, r.X + 5, r.Y + r.Height / 2, 0);
+            foreach (string evento in new[] { "OnMouseDown", "OnMouseUp" })
+            {
+                typeof(Control).GetMethod(evento, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(itens, new object[] { rato });
+            }
+        }
+
         // A control of a form by its name (the designers keep them private).
         public static T Controlo<T>(Control form, string nome) where T : Control
         {

@@ -26,9 +26,9 @@ namespace Tests
         }
 
         [Fact]
-        public void Janela_principal_grava_e_volta_a_ler_definicoes_e_empresas()
+        public void Janela_principal_grava_e_volta_a_ler_definicoes_e_empresas_e_altera_a_escolhida()
         {
-            Empresas(new Empresa("0002", "CONTA", "Comércio", "K-0002"));
+            Empresas(new Empresa("0001", "", "Jalridor", "K-0001"), new Empresa("0002", "CONTA", "Comércio", "K-0002"));
             Ui(() =>
             {
                 frmPrincipal f = new frmPrincipal();
@@ -42,11 +42,17 @@ namespace Tests
                 f.Close();
 
                 frmPrincipal g = new frmPrincipal();
+                g.Show();
                 Assert.Equal(new[] { "PDF", "8950", "x" }, new[] { "txtPrinter", "txtServerPort", "txtPassword" }.Select(n => Controlo<TextBox>(g, n).Text));
-                Assert.Equal("K-NOVA", Controlo<eListView>(g, "lvwEmpresas").getColumnValue(0, "APIKey", true));
-            });
+                Clique(Controlo<eListView>(g, "lvwEmpresas"), 1);
+                Clica(g, "butAlterar");
+            }, Resposta<frmEmpresa>(e =>
+            {
+                Assert.Equal(new[] { "0002", "Comércio Exemplo, SA" }, new[] { Controlo<eCombo>(e, "eselCodigo").Chave, Controlo<TextBox>(e, "txtDescricao").Text });
+                Clica(e, "butCancelar");
+            }));
             ServiceConfig SC = new ServiceConfig();
-            Assert.Equal(new[] { "0002", "CONTA", "K-NOVA" }, new[] { SC.Empresas[0].Codigo, SC.Empresas[0].AccountID, SC.Empresas[0].APIKey });
+            Assert.Equal(new[] { "0002", "CONTA", "K-NOVA" }, new[] { SC.Empresas[1].Codigo, SC.Empresas[1].AccountID, SC.Empresas[1].APIKey });
         }
 
         [Fact]
@@ -142,13 +148,13 @@ namespace Tests
                 txt.Text = "NAO";
                 new frmPesq().Pesq(SqlServer, "sa", "x", "Verba0001", "Clientes", "NumRegisto", "Codigo:Código;Descricao:Descrição;", txt, lbl, false);
                 Assert.Equal("", lbl.Text);
-                new frmPesq().Pesq(SqlServer, "sa", "x", "Verba0002", "Utilizador", "NumRegisto", "Codigo:Código;Login:Login;", txt, lbl, true);
+                new frmPesq().Pesq(SqlServer, "sa", "x", "Verba0001", "Utilizador", "NumRegisto", "Codigo:Código;Login:Login;", txt, lbl, true);
             }, Resposta<frmPesq>(p =>
             {
-                Controlo<eListView>(p, "lvwPesq").setSelectedItem(0);
+                Clique(Controlo<eListView>(p, "lvwPesq"), 1);
                 Clica(p, "butOk");
             }));
-            Assert.Equal(new[] { "AD", "gestor" }, new[] { txt.Text, lbl.Text });
+            Assert.Equal(new[] { "02", "vendas" }, new[] { txt.Text, lbl.Text });
         }
     }
 }

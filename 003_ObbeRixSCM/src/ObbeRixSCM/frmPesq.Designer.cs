@@ -59,6 +59,7 @@ namespace ObbeRixSCM
             this.Name = "frmPesq";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "Pesquisa";
+            this.Load += new System.EventHandler(this.frmPesq_Load);
             this.ResumeLayout(false);
         }
 

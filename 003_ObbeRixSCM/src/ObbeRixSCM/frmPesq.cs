@@ -50,10 +50,6 @@ namespace ObbeRixSCM
                 }
                 dr.Close();
                 conn.Close();
-                if (lvwPesq.Items.Count > 0)
-                {
-                    lvwPesq.setSelectedItem(0);
-                }
                 if (this.ShowDialog() == DialogResult.OK && lvwPesq.SelectedItems.Count > 0)
                 {
                     txt.Text = lvwPesq.getColumnValue(colCodigo, true).ToString();
@@ -71,6 +67,15 @@ namespace ObbeRixSCM
             finally
             {
                 conn.Dispose();
+            }
+        }
+
+        // Só no Load: em Mono, antes de a lista ter janela, SelectedItems.Clear() não desselecciona nada.
+        private void frmPesq_Load(object sender, EventArgs e)
+        {
+            if (lvwPesq.Items.Count > 0)
+            {
+                lvwPesq.setSelectedItem(0);
             }
         }
 

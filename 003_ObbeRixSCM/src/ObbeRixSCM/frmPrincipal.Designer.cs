@@ -177,6 +177,7 @@ namespace ObbeRixSCM
             this.Controls.Add(this.butGravar);
             this.Name = "frmPrincipal";
             this.Text = "ObbeRix - Configuração do Serviço";
+            this.Load += new System.EventHandler(this.frmPrincipal_Load);
             this.ResumeLayout(false);
             this.PerformLayout();
         }

@@ -22,6 +22,11 @@ namespace ObbeRixSCM
             txtServerPort.Text = mSC.ServerPort.ToString();
             txtPrinter.Text = mSC.Printer;
             txtServerAddress.Text = mSC.ServerAddress;
+        }
+
+        // As linhas são acrescentadas no Load: em Mono, antes de a lista ter janela, todas ficariam seleccionadas.
+        private void frmPrincipal_Load(object sender, EventArgs e)
+        {
             foreach (Empresa E in mSC.Empresas)
             {
                 int xi = lvwEmpresas.AddNewItem(E.Codigo);
