@@ -83,6 +83,7 @@ namespace Tests
 
             Assert.Equal(200, Pedido("GET", $"/items/A1.xml?api_key={K}", null, out r));
             Assert.Equal(new[] { "Caneta", "Caneta", "2.50" }, new[] { Valor(r, "name"), Valor(r, "description"), Valor(r, "unit_price") });
+            Assert.Contains("<tax><id>1</id><name>IVA23</name><value>23</value>", r);
             Assert.Equal(200, Pedido("PUT", $"/items/A1.xml?api_key={K}", "<item><name>Caneta azul</name><unit_price>3</unit_price></item>", out r));
             Assert.Equal("Caneta azul", Valor(r, "name"));
             Pedido("GET", $"/items.xml?api_key={K}", null, out r);
@@ -129,14 +130,16 @@ namespace Tests
         {
             string r;
             string cli = Cria("/clients.xml", "<client><name>Ana</name></client>");
-            string id = Cria($"/{rota}.xml", Fatura(raiz, $"<code>{cli}</code>", "10.5"), 200);
+            string id = Cria($"/{rota}.xml", Fatura(raiz, $"<code>{cli}</code><name>Ana Nova</name><address>Rua Nova 1</address>", "10.5"), 200);
             Cria($"/{rota}.xml", Fatura(raiz, "<name>Avulso</name><fiscal_id>123</fiscal_id>", "1"), 200);
 
             Assert.Equal(200, Pedido("GET", $"/{rota}/{id}.xml?api_key={K}", null, out r));
-            Assert.Equal(new[] { tipo, "Ana", "21.00", "4.83", "25.83", "2", "10.5" },
-                new[] { Valor(r, "type"), Valor(r, "name"), Valor(r, "before_taxes"), Valor(r, "taxes"), Valor(r, "total"), Valor(r, "quantity"), Valor(r, "unit_price") });
+            Assert.Equal(new[] { tipo, "Ana Nova", "Rua Nova 1", "21.00", "4.83", "25.83", "2", "10.5" },
+                new[] { Valor(r, "type"), Valor(r, "name"), Valor(r, "address"), Valor(r, "before_taxes"), Valor(r, "taxes"), Valor(r, "total"), Valor(r, "quantity"), Valor(r, "unit_price") });
             Assert.Equal(200, Pedido("GET", $"/documents/{id}.xml?api_key={K}", null, out r));
             Assert.Equal(tipo, Valor(r, "type"));
+            Pedido("GET", $"/clients/{cli}.xml?api_key={K}", null, out r);
+            Assert.Equal(new[] { "Ana", "" }, new[] { Valor(r, "name"), Valor(r, "address") });
 
             Assert.Equal(200, Pedido("PUT", $"/{rota}/{id}.xml?api_key={K}", Fatura(raiz, $"<code>{cli}</code>", "20", "1"), out r));
             Assert.Equal(new[] { tipo, "24.60" }, new[] { Valor(r, "type"), Valor(r, "total") });

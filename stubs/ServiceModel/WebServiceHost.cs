@@ -281,8 +281,9 @@ namespace System.ServiceModel.Dispatcher
                 }
                 response.Close();
             }
-            catch (HttpListenerException)
+            catch (Exception)
             {
+                // the client is gone, or the listener has already answered (411 to a PUT without a body): only this request ends
             }
         }
     }

@@ -61,6 +61,13 @@ namespace VerbaService
             get { return Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "VerbaService", Name)).FullName; }
         }
 
+        // The stored tax with the id of the one given, else the one given.
+        public cTax Tax(cTax tax)
+        {
+            cTax t = Taxes.FirstOrDefault(x => x.Id == tax.Id && x.Id.Length > 0);
+            return t == null ? tax : Copy(t);
+        }
+
         public static T Error<T>(T record, string message) where T : class
         {
             typeof(T).GetField("int_Error").SetValue(record, true);
@@ -220,6 +227,7 @@ namespace VerbaService
                     return Base.Error(Item, "Já existe um artigo com esse código!");
                 }
                 cItem i = Base.Copy(Item);
+                i.Tax = b.Tax(i.Tax);
                 if (string.IsNullOrWhiteSpace(i.Id))
                 {
                     i.Id = b.Next("item");
@@ -253,6 +261,7 @@ namespace VerbaService
                 {
                     return Base.Error(Item, "O nome do artigo é obrigatório!");
                 }
+                Item.Tax = b.Tax(Item.Tax);
                 b.Items[idx] = Base.Copy(Item);
                 return Base.Copy(Item);
             }
@@ -333,14 +342,9 @@ namespace VerbaService
                 {
                     return Base.Error(Doc, "O documento não tem cliente!");
                 }
-                if (!string.IsNullOrEmpty(Doc.Client.Code))
+                if (!string.IsNullOrEmpty(Doc.Client.Code) && !b.Clients.Any(x => x.Code == Doc.Client.Code))
                 {
-                    cClient c = b.Clients.FirstOrDefault(x => x.Code == Doc.Client.Code);
-                    if (c == null)
-                    {
-                        return Base.Error(Doc, "O cliente não existe!");
-                    }
-                    Doc.Client = Base.Copy(c);
+                    return Base.Error(Doc, "O cliente não existe!");
                 }
                 cInvoice d = Base.Copy(Doc);
                 if (string.IsNullOrEmpty(ID))
@@ -378,11 +382,7 @@ namespace VerbaService
                 d.sum_valorIliq = d.Discount = d.taxes = 0.00m;
                 foreach (cItem i in (_cItems)d.Items)
                 {
-                    cTax t = b.Taxes.FirstOrDefault(x => x.Id == i.Tax.Id && x.Id.Length > 0);
-                    if (t != null)
-                    {
-                        i.Tax = Base.Copy(t);
-                    }
+                    i.Tax = b.Tax(i.Tax);
                     i.SubTotal = Dinheiro(i.UnitPrice * i.Quantity);
                     i.DiscountAmount = Dinheiro(i.SubTotal * i.Discount / 100);
                     i.TaxAmount = Dinheiro((i.SubTotal - i.DiscountAmount) * i.Tax.TaxValue / 100);
