@@ -117,6 +117,8 @@ namespace System.ServiceModel.Dispatcher
                     }
                 }
             }
+            // the most literal template first, so that a fixed segment wins over a variable one
+            mOperations = mOperations.OrderByDescending(o => o.LiteralSegments).ToList();
         }
 
         public void Dispatch(HttpListenerContext context)
@@ -129,7 +131,7 @@ namespace System.ServiceModel.Dispatcher
                 string[] segments = path.Trim('/').Split('/');
                 WebOperationDescription operation = null;
                 Dictionary<string, string> values = null;
-                foreach (WebOperationDescription op in mOperations.OrderByDescending(o => o.LiteralSegments))
+                foreach (WebOperationDescription op in mOperations)
                 {
                     values = op.Match(context.Request.HttpMethod, segments, context.Request.QueryString);
                     if (values != null)
