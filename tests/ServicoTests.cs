@@ -71,6 +71,13 @@ namespace Tests
 
             Pedido("POST", $"/clients/{ana}/invoices.xml?api_key={K}&page=2&per_page=1", "<filter><status><option>draft</option></status></filter>", out r);
             Assert.Equal(new[] { "1", "0" }, new[] { Valor(r, "total_entries"), Valor(r, "entries") });
+
+            ObbeRix.filter filtro = new ObbeRix.filter();
+            filtro.status.Add(new ObbeRix.opt("final"));
+            MemoryStream corpo = new MemoryStream();
+            new System.Runtime.Serialization.DataContractSerializer(typeof(ObbeRix.filter)).WriteObject(corpo, filtro);
+            Pedido("POST", $"/clients/{ana}/invoices.xml?api_key={K}", System.Text.Encoding.UTF8.GetString(corpo.ToArray()), out r);
+            Assert.Equal(new[] { "1", f1 }, new[] { Valor(r, "total_entries"), Valor(r, "id") });
         }
 
         [Fact]
@@ -232,6 +239,8 @@ namespace Tests
 
             Assert.Equal(422, Pedido("POST", $"/invoices.xml?api_key={K}", Fatura("invoice", "", "1"), out r));
             Assert.Equal("O documento não tem cliente!", Valor(r, "error"));
+            Assert.Equal(422, Pedido("POST", $"/invoices.xml?api_key={K}", Fatura("invoice", "<code>999</code><name>Zé</name>", "1"), out r));
+            Assert.Equal("O cliente não existe!", Valor(r, "error"));
             Assert.Equal(422, Pedido("POST", $"/clients.xml?api_key={K}", "<client><email>x@x.pt</email></client>", out r));
 
             Cria("/items.xml", "<item><id>B1</id><name>Caneta</name></item>", 200);

@@ -427,7 +427,7 @@ namespace ObbeRix
     [DataContract(Namespace = "")]
     public class opt
     {
-        [DataMember(IsRequired = false, Name = "")]
+        [DataMember(IsRequired = false)]
         public string option = "";
 
         public opt() { }

@@ -2396,7 +2396,7 @@ namespace ObbeRix
             retorno.pref_Phone = c.preferred_contact.phone;
             retorno.SendOptions = c.send_options;
             retorno.WebSite = c.website;
-            retorno.Code = c.id;
+            if (!String.IsNullOrEmpty(c.id)) retorno.Code = c.id;
 
             return retorno;
         }
