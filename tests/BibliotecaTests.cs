@@ -46,6 +46,7 @@ namespace Tests
             Assert.Equal("", MainMod.checkString(null));
             Assert.Equal("00042", MainMod.Zerar("42", 5, "0"));
             Assert.Equal("123456", MainMod.Zerar("123456", 5, "0"));
+            Assert.Equal("fatura", MainMod.eselChave("ft", "FR:Recibo;FT:Fatura;"));
         }
 
         [Fact]
@@ -121,17 +122,23 @@ namespace Tests
             {
                 eCombo esel = new eCombo();
                 string avisada = null;
-                esel.onSelClick += (s, chave) => avisada = chave;
+                int avisos = 0;
+                esel.onSelClick += (s, chave) => { avisada = chave; avisos++; };
                 Form f = new Form();
                 f.Controls.Add(esel);
                 f.Show();
                 esel.Lista = ":;FT:FT-Fatura;FR:FR-Fatura-Recibo;";
+                avisos = 0;
                 esel.Chave = "fr";
                 Assert.Equal("FR", esel.Chave);
                 Assert.Equal("FR", avisada);
+                Assert.Equal(1, avisos);
                 Assert.Equal("FR-Fatura-Recibo", esel.Texto);
                 esel.Chave = "XX";
                 Assert.Equal("FR", esel.Chave);
+                esel.Lista = "NC:NC-Nota;ND:ND-Nota;";
+                Assert.Equal(new[] { "NC", "NC" }, new[] { esel.Chave, avisada });
+                Assert.Equal(2, esel.Items.Count);
                 f.Close();
             });
         }

@@ -60,8 +60,9 @@ namespace ObbeRixCom
                 {
                     try
                     {
+                        bool mudou = this.SelectedIndex != idx;
                         this.SelectedIndex = idx;
-                        if (onSelClick != null)
+                        if (onSelClick != null && !mudou)
                         {
                             onSelClick(this, aChaves[idx]);
                         }
@@ -115,7 +116,7 @@ namespace ObbeRixCom
 
         private void eCombo_SelectedIndexChanged(object sender, EventArgs e)
         {
-            if (onSelClick != null)
+            if (onSelClick != null && SelectedIndex >= 0)
             {
                 onSelClick(this, aChaves[SelectedIndex]);
             }

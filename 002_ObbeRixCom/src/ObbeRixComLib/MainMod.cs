@@ -332,7 +332,7 @@ namespace ObbeRixCom
             string[] pl = lista.Split(';');
             for (int vv = 0; vv < pl.Length; vv++)
             {
-                if (pl[vv].StartsWith(InStrSearch))
+                if (pl[vv].ToLower().StartsWith(InStrSearch))
                 {
                     ret = pl[vv].ToLower().Substring(InStrSearch.Length);
                     break;
