@@ -12,16 +12,16 @@ namespace ObbeRix
     {
         public items_pro items_list_all(String api_key)
         {
-            String config_path = "", model_path = "", prefs_path = "", config_Apikey = "";
-            ObbeRixCom.MainMod.getConfig(api_key, ref config_path, ref model_path, ref prefs_path, ref config_Apikey);
-            if (config_Apikey.Trim().Length == 0)
+            String server = "", login = "", password = "", database = "";
+            ObbeRixCom.MainMod.getConfig(api_key, ref server, ref login, ref password, ref database);
+            if (database.Trim().Length == 0)
             {
                 throw new WebFaultException(HttpStatusCode.Unauthorized);
             }
 
             items_pro retorno = new items_pro();
             VerbaService.Produtos produtos = new Produtos();
-            foreach (object x in produtos.Items_ListAll(config_path, model_path, prefs_path, config_Apikey))
+            foreach (object x in produtos.Items_ListAll(server, login, password, database))
             {
                 retorno.Add(convertFromVBItemPro((cItem)x));
             }
@@ -30,16 +30,16 @@ namespace ObbeRix
 
         public taxes taxes_list_all(String api_key)
         {
-            String config_path = "", model_path = "", prefs_path = "", config_Apikey = "";
-            ObbeRixCom.MainMod.getConfig(api_key, ref config_path, ref model_path, ref prefs_path, ref config_Apikey);
-            if (config_Apikey.Trim().Length == 0)
+            String server = "", login = "", password = "", database = "";
+            ObbeRixCom.MainMod.getConfig(api_key, ref server, ref login, ref password, ref database);
+            if (database.Trim().Length == 0)
             {
                 throw new WebFaultException(HttpStatusCode.Unauthorized);
             }
 
             taxes retorno = new taxes();
             VerbaService.Iva iva = new VerbaService.Iva();
-            foreach (object x in iva.Tax_ListAll(config_path, model_path, prefs_path, config_Apikey))
+            foreach (object x in iva.Tax_ListAll(server, login, password, database))
             {
                 retorno.Add(ConvertFromVBTax((cTax)x));
             }
@@ -49,15 +49,15 @@ namespace ObbeRix
         // type "" gets a document of any type
         public invoice invoice_get(String api_key, string invoice_id, string type)
         {
-            String config_path = "", model_path = "", prefs_path = "", config_Apikey = "";
-            ObbeRixCom.MainMod.getConfig(api_key, ref config_path, ref model_path, ref prefs_path, ref config_Apikey);
-            if (config_Apikey.Trim().Length == 0)
+            String server = "", login = "", password = "", database = "";
+            ObbeRixCom.MainMod.getConfig(api_key, ref server, ref login, ref password, ref database);
+            if (database.Trim().Length == 0)
             {
                 throw new WebFaultException(HttpStatusCode.Unauthorized);
             }
 
             VerbaService.Docs Docs = new VerbaService.Docs();
-            VerbaService.cInvoice vbinvoice = Docs.Doc_Get(config_path, model_path, prefs_path, config_Apikey, invoice_id, type);
+            VerbaService.cInvoice vbinvoice = Docs.Doc_Get(server, login, password, database, invoice_id, type);
             if (vbinvoice.int_Error)
             {
                 throw new WebFaultException<XmlElement>(BuildErrors(vbinvoice.int_ErrorDesc), HttpStatusCode.NotFound);
@@ -70,13 +70,13 @@ namespace ObbeRix
 
         public invoices invoice_listall(String api_key, string text, string type, string status, string date_from, string date_to, string due_date_from, string due_date_to, string total_before_taxes_from, string total_before_taxes_to, int page, int per_page)
         {
-            String config_path = "", model_path = "", prefs_path = "", config_Apikey = "";
+            String server = "", login = "", password = "", database = "";
             bool mostrar_todas = false;
             if (page == 0 && per_page == 0) mostrar_todas = true;
             if (page == 0) page = 1;
             if (per_page == 0) per_page = 10;
-            ObbeRixCom.MainMod.getConfig(api_key, ref config_path, ref model_path, ref prefs_path, ref config_Apikey);
-            if (config_Apikey.Trim().Length == 0)
+            ObbeRixCom.MainMod.getConfig(api_key, ref server, ref login, ref password, ref database);
+            if (database.Trim().Length == 0)
             {
                 throw new WebFaultException(HttpStatusCode.Unauthorized);
             }
@@ -93,7 +93,7 @@ namespace ObbeRix
             VerbaService.Docs Docs = new VerbaService.Docs();
             int curr_page = 1;
             int curr_line = 1;
-            foreach (object x in Docs.Doc_ListAll(config_path, model_path, prefs_path, config_Apikey))
+            foreach (object x in Docs.Doc_ListAll(server, login, password, database))
             {
                 cInvoice vbinvoice = (cInvoice)x;
                 if (type.Length > 0 && !vbinvoice.typee.Equals(type)) continue;
@@ -128,16 +128,16 @@ namespace ObbeRix
 
         public invoices invoice_relateddocuments(String api_key, string invoice_id)
         {
-            String config_path = "", model_path = "", prefs_path = "", config_Apikey = "";
-            ObbeRixCom.MainMod.getConfig(api_key, ref config_path, ref model_path, ref prefs_path, ref config_Apikey);
-            if (config_Apikey.Trim().Length == 0)
+            String server = "", login = "", password = "", database = "";
+            ObbeRixCom.MainMod.getConfig(api_key, ref server, ref login, ref password, ref database);
+            if (database.Trim().Length == 0)
             {
                 throw new WebFaultException(HttpStatusCode.Unauthorized);
             }
 
             invoices retorno = new invoices();
             VerbaService.Docs Docs = new VerbaService.Docs();
-            foreach (object x in Docs.Doc_Related(config_path, model_path, prefs_path, config_Apikey, invoice_id))
+            foreach (object x in Docs.Doc_Related(server, login, password, database, invoice_id))
             {
                 invoice i = ConvertFromVBInvoice((cInvoice)x);
                 i.permalink = BuildPermalink(i.type, i.id, api_key, i.items.Count == 0);
@@ -148,13 +148,13 @@ namespace ObbeRix
 
         public client_invoices clients_list_invoices(String api_key, String client_id, filter filt, int page, int per_page)
         {
-            String config_path = "", model_path = "", prefs_path = "", config_Apikey = "";
+            String server = "", login = "", password = "", database = "";
             bool mostrar_todas = false;
             if (page == 0 && per_page == 0) mostrar_todas = true;
             if (page == 0) page = 1;
             if (per_page == 0) per_page = 10;
-            ObbeRixCom.MainMod.getConfig(api_key, ref config_path, ref model_path, ref prefs_path, ref config_Apikey);
-            if (config_Apikey.Trim().Length == 0)
+            ObbeRixCom.MainMod.getConfig(api_key, ref server, ref login, ref password, ref database);
+            if (database.Trim().Length == 0)
             {
                 throw new WebFaultException(HttpStatusCode.Unauthorized);
             }
@@ -202,15 +202,15 @@ namespace ObbeRix
 
         public tables get_ExemptionReasons(String api_key)
         {
-            String config_path = "", model_path = "", prefs_path = "", config_Apikey = "";
-            ObbeRixCom.MainMod.getConfig(api_key, ref config_path, ref model_path, ref prefs_path, ref config_Apikey);
-            if (config_Apikey.Trim().Length == 0)
+            String server = "", login = "", password = "", database = "";
+            ObbeRixCom.MainMod.getConfig(api_key, ref server, ref login, ref password, ref database);
+            if (database.Trim().Length == 0)
             {
                 throw new WebFaultException(HttpStatusCode.Unauthorized);
             }
 
             tables retorno = new tables();
-            foreach (object x in new VerbaService.Iva().Tax_ExemptionReasons(config_path, model_path, prefs_path, config_Apikey))
+            foreach (object x in new VerbaService.Iva().Tax_ExemptionReasons(server, login, password, database))
             {
                 retorno.Add(ConvertFromVBTable((cTable)x));
             }
@@ -219,15 +219,15 @@ namespace ObbeRix
 
         public tablesaft get_PaymentMechanisms(String api_key)
         {
-            String config_path = "", model_path = "", prefs_path = "", config_Apikey = "";
-            ObbeRixCom.MainMod.getConfig(api_key, ref config_path, ref model_path, ref prefs_path, ref config_Apikey);
-            if (config_Apikey.Trim().Length == 0)
+            String server = "", login = "", password = "", database = "";
+            ObbeRixCom.MainMod.getConfig(api_key, ref server, ref login, ref password, ref database);
+            if (database.Trim().Length == 0)
             {
                 throw new WebFaultException(HttpStatusCode.Unauthorized);
             }
 
             tablesaft retorno = new tablesaft();
-            foreach (object x in new VerbaService.Docs().Doc_PaymentMechanisms(config_path, model_path, prefs_path, config_Apikey))
+            foreach (object x in new VerbaService.Docs().Doc_PaymentMechanisms(server, login, password, database))
             {
                 retorno.Add(ConvertFromVBTableSaft((cTable)x));
             }
@@ -236,15 +236,15 @@ namespace ObbeRix
 
         public tables get_Countries(String api_key)
         {
-            String config_path = "", model_path = "", prefs_path = "", config_Apikey = "";
-            ObbeRixCom.MainMod.getConfig(api_key, ref config_path, ref model_path, ref prefs_path, ref config_Apikey);
-            if (config_Apikey.Trim().Length == 0)
+            String server = "", login = "", password = "", database = "";
+            ObbeRixCom.MainMod.getConfig(api_key, ref server, ref login, ref password, ref database);
+            if (database.Trim().Length == 0)
             {
                 throw new WebFaultException(HttpStatusCode.Unauthorized);
             }
 
             tables retorno = new tables();
-            foreach (object x in new VerbaService.Clientes().Clients_Countries(config_path, model_path, prefs_path, config_Apikey))
+            foreach (object x in new VerbaService.Clientes().Clients_Countries(server, login, password, database))
             {
                 retorno.Add(ConvertFromVBTable((cTable)x));
             }

@@ -42,9 +42,9 @@ namespace ObbeRix
 
         public client clients_create(String api_key, client client)
         {
-            String config_path = "", model_path = "", prefs_path = "", config_Apikey = "";
-            ObbeRixCom.MainMod.getConfig(api_key, ref config_path, ref model_path, ref prefs_path, ref config_Apikey);
-            if (config_Apikey.Trim().Length == 0)
+            String server = "", login = "", password = "", database = "";
+            ObbeRixCom.MainMod.getConfig(api_key, ref server, ref login, ref password, ref database);
+            if (database.Trim().Length == 0)
             {
                 throw new WebFaultException(HttpStatusCode.Unauthorized);
             }
@@ -53,7 +53,7 @@ namespace ObbeRix
             VerbaService.Clientes Clients = new VerbaService.Clientes();
                                                
                    
-            vbClient = Clients.Clients_Create(config_path, model_path, prefs_path, config_Apikey, ref vbClient);
+            vbClient = Clients.Clients_Create(server, login, password, database, ref vbClient);
 
             if (vbClient.int_Error == true)
             {
@@ -72,16 +72,16 @@ namespace ObbeRix
 
         public client clients_get(String api_key, String clientid)
         {
-            String config_path = "", model_path = "", prefs_path = "", config_Apikey = "";
-            ObbeRixCom.MainMod.getConfig(api_key, ref config_path, ref model_path, ref prefs_path, ref config_Apikey);
-            if (config_Apikey.Trim().Length == 0)
+            String server = "", login = "", password = "", database = "";
+            ObbeRixCom.MainMod.getConfig(api_key, ref server, ref login, ref password, ref database);
+            if (database.Trim().Length == 0)
             {
                 throw new WebFaultException(HttpStatusCode.Unauthorized);
             }
 
             VerbaService.Clientes Clients = new VerbaService.Clientes();
             VerbaService.cClient vbClient;
-            vbClient = Clients.getClientByID(config_path, model_path, prefs_path, config_Apikey, clientid);
+            vbClient = Clients.getClientByID(server, login, password, database, clientid);
             if (vbClient.int_Error == true)
             {
                 throw new WebFaultException<XmlElement>(BuildErrors(vbClient.int_ErrorDesc), HttpStatusCode.NotFound);
@@ -92,9 +92,9 @@ namespace ObbeRix
 
         public client clients_update(String api_key, String clientid, client cli)
         {
-            String config_path = "", model_path = "", prefs_path = "", config_Apikey = "";
-            ObbeRixCom.MainMod.getConfig(api_key, ref config_path, ref model_path, ref prefs_path, ref config_Apikey);
-            if (config_Apikey.Trim().Length == 0)
+            String server = "", login = "", password = "", database = "";
+            ObbeRixCom.MainMod.getConfig(api_key, ref server, ref login, ref password, ref database);
+            if (database.Trim().Length == 0)
             {
                 throw new WebFaultException(HttpStatusCode.Unauthorized);
             }
@@ -116,7 +116,7 @@ namespace ObbeRix
 
             VerbaService.Clientes Clients = new VerbaService.Clientes();
             VerbaService.cClient vbclient;
-            vbclient = Clients.Clients_Update(config_path, model_path, prefs_path, config_Apikey, convertToVBClient(cli));
+            vbclient = Clients.Clients_Update(server, login, password, database, convertToVBClient(cli));
                     
 
             if (vbclient.int_Error == true)
@@ -137,13 +137,13 @@ namespace ObbeRix
             // EJECUTAR PROCEDIMENTO QUE OBTEM OS DADOS PARA PODER LER
 
 
-            String config_path = "", model_path = "", prefs_path = "", config_Apikey = "";
+            String server = "", login = "", password = "", database = "";
             bool mostrar_todas = false;
             if (page == 0 && per_page == 0) mostrar_todas = true;
             if (page == 0) page = 1;
             if (per_page == 0) per_page = 10;
-            ObbeRixCom.MainMod.getConfig(api_key, ref config_path, ref model_path, ref prefs_path, ref config_Apikey);
-            if (config_Apikey.Trim().Length == 0)
+            ObbeRixCom.MainMod.getConfig(api_key, ref server, ref login, ref password, ref database);
+            if (database.Trim().Length == 0)
             {
                 throw new WebFaultException(HttpStatusCode.Unauthorized);
             }
@@ -153,10 +153,10 @@ namespace ObbeRix
             try
             {
                 Array clientes = Clients.Clients_ListAll(
-                    ref config_path,
-                    ref model_path,
-                    ref prefs_path,
-                    ref config_Apikey);
+                    ref server,
+                    ref login,
+                    ref password,
+                    ref database);
 
                 int curr_page = 1;
                 int curr_line = 1;
@@ -199,16 +199,16 @@ namespace ObbeRix
 
         public client clients_find_by_name(String api_key, String client_name)
         {
-            String config_path = "", model_path = "", prefs_path = "", config_Apikey = "";
-            ObbeRixCom.MainMod.getConfig(api_key, ref config_path, ref model_path, ref prefs_path, ref config_Apikey);
-            if (config_Apikey.Trim().Length == 0)
+            String server = "", login = "", password = "", database = "";
+            ObbeRixCom.MainMod.getConfig(api_key, ref server, ref login, ref password, ref database);
+            if (database.Trim().Length == 0)
             {
                 throw new WebFaultException(HttpStatusCode.Unauthorized);
             }
 
             VerbaService.Clientes Clients = new VerbaService.Clientes();
             VerbaService.cClient vbClient;
-            vbClient = Clients.getClientByName(config_path, model_path, prefs_path, config_Apikey, client_name);
+            vbClient = Clients.getClientByName(server, login, password, database, client_name);
             if (!vbClient.int_Error)
             {
                 return convertFromVBClient(vbClient);
@@ -221,16 +221,16 @@ namespace ObbeRix
 
         public client clients_find_by_code(String api_key, String client_code)
         {
-            String config_path = "", model_path = "", prefs_path = "", config_Apikey = "";
-            ObbeRixCom.MainMod.getConfig(api_key, ref config_path, ref model_path, ref prefs_path, ref config_Apikey);
-            if (config_Apikey.Trim().Length == 0)
+            String server = "", login = "", password = "", database = "";
+            ObbeRixCom.MainMod.getConfig(api_key, ref server, ref login, ref password, ref database);
+            if (database.Trim().Length == 0)
             {
                 throw new WebFaultException(HttpStatusCode.Unauthorized);
             }
 
             VerbaService.Clientes Clients = new VerbaService.Clientes();
             VerbaService.cClient vbClient;
-            vbClient = Clients.getClientByID(config_path, model_path, prefs_path, config_Apikey, client_code);
+            vbClient = Clients.getClientByID(server, login, password, database, client_code);
             if (vbClient.int_Error == true)
             {
                 throw new WebFaultException(HttpStatusCode.NotFound);
@@ -269,12 +269,12 @@ namespace ObbeRix
 
         public tax taxes_create(String api_key, tax tax)
         {
-            String config_path = "", model_path = "", prefs_path = "", config_Apikey = "";
-            ObbeRixCom.MainMod.getConfig(api_key, ref config_path, ref model_path, ref prefs_path, ref config_Apikey);
+            String server = "", login = "", password = "", database = "";
+            ObbeRixCom.MainMod.getConfig(api_key, ref server, ref login, ref password, ref database);
 
             string requestXML = System.ServiceModel.OperationContext.Current.RequestContext.RequestMessage.ToString();
             tax = processTaxFromRequest(requestXML);
-            if (config_Apikey.Trim().Length == 0)
+            if (database.Trim().Length == 0)
             {
                 throw new WebFaultException(HttpStatusCode.Unauthorized);
             }
@@ -283,7 +283,7 @@ namespace ObbeRix
             VerbaService.cTax vbTax = ConvertToVBTax(tax);
             Iva iva = new VerbaService.Iva();
             VerbaService.cTax newTax;
-            newTax = iva.Tax_Create(config_path, model_path, prefs_path, config_Apikey, "", vbTax);
+            newTax = iva.Tax_Create(server, login, password, database, "", vbTax);
             t = ConvertFromVBTax(newTax);
                         
 
@@ -302,16 +302,16 @@ namespace ObbeRix
         public tax taxes_get(String api_key, String taxid)
         {
             tax t = new tax();
-            String config_path = "", model_path = "", prefs_path = "", config_Apikey = "";
-            ObbeRixCom.MainMod.getConfig(api_key, ref config_path, ref model_path, ref prefs_path, ref config_Apikey);
-            if (config_Apikey.Trim().Length == 0)
+            String server = "", login = "", password = "", database = "";
+            ObbeRixCom.MainMod.getConfig(api_key, ref server, ref login, ref password, ref database);
+            if (database.Trim().Length == 0)
             {
                 throw new WebFaultException(HttpStatusCode.Unauthorized);
             }
 
             VerbaService.Iva iva = new VerbaService.Iva();
             VerbaService.cTax tax;
-            tax = iva.getTaxByCodigo(config_path, model_path, prefs_path, config_Apikey, taxid);
+            tax = iva.getTaxByCodigo(server, login, password, database, taxid);
             if (tax.int_Error)
             {
                 
@@ -359,9 +359,9 @@ namespace ObbeRix
               
         public item_pro items_create(String api_key, item it)
         {
-            String config_path = "", model_path = "", prefs_path = "", config_Apikey = "";
-            ObbeRixCom.MainMod.getConfig(api_key, ref config_path, ref model_path, ref prefs_path, ref config_Apikey);
-            if (config_Apikey.Trim().Length == 0)
+            String server = "", login = "", password = "", database = "";
+            ObbeRixCom.MainMod.getConfig(api_key, ref server, ref login, ref password, ref database);
+            if (database.Trim().Length == 0)
             {
 
                 throw new WebFaultException(HttpStatusCode.Unauthorized);
@@ -372,7 +372,7 @@ namespace ObbeRix
             it = CheckItem(it);
             VerbaService.Produtos Produtos = new VerbaService.Produtos();
             VerbaService.cItem vbnewItem;
-            vbnewItem = Produtos.Items_Create(config_path, model_path, prefs_path, config_Apikey, convertToVBItem(it));
+            vbnewItem = Produtos.Items_Create(server, login, password, database, convertToVBItem(it));
 
             if (vbnewItem.int_Error)
             {               
@@ -387,16 +387,16 @@ namespace ObbeRix
 
         public item_pro items_get(String api_key, String itemid)
         {
-            String config_path = "", model_path = "", prefs_path = "", config_Apikey = "";
-            ObbeRixCom.MainMod.getConfig(api_key, ref config_path, ref model_path, ref prefs_path, ref config_Apikey);
-            if (config_Apikey.Trim().Length == 0)
+            String server = "", login = "", password = "", database = "";
+            ObbeRixCom.MainMod.getConfig(api_key, ref server, ref login, ref password, ref database);
+            if (database.Trim().Length == 0)
             {
                 throw new WebFaultException(HttpStatusCode.Unauthorized);
             }
 
             VerbaService.Produtos produtos = new Produtos();
             VerbaService.cItem getitem;
-            getitem = produtos.Items_getItemByID(config_path, model_path, prefs_path, config_Apikey, itemid);
+            getitem = produtos.Items_getItemByID(server, login, password, database, itemid);
             if (getitem.int_Error)
             {
                 throw new WebFaultException<XmlElement>(BuildErrors(getitem.int_ErrorDesc), HttpStatusCode.NotFound);
@@ -407,9 +407,9 @@ namespace ObbeRix
 
         public item_pro items_update(String api_key, String itemid, item it)
         {
-            String config_path = "", model_path = "", prefs_path = "", config_Apikey = "";
-            ObbeRixCom.MainMod.getConfig(api_key, ref config_path, ref model_path, ref prefs_path, ref config_Apikey);
-            if (config_Apikey.Trim().Length == 0)
+            String server = "", login = "", password = "", database = "";
+            ObbeRixCom.MainMod.getConfig(api_key, ref server, ref login, ref password, ref database);
+            if (database.Trim().Length == 0)
             {
                 throw new WebFaultException(HttpStatusCode.Unauthorized);
             }
@@ -421,7 +421,7 @@ namespace ObbeRix
 
             VerbaService.Produtos produtos = new Produtos();
             VerbaService.cItem vbupdatedItem;
-            vbupdatedItem = produtos.Items_Update(config_path, model_path, prefs_path, config_Apikey, convertToVBItem(it));
+            vbupdatedItem = produtos.Items_Update(server, login, password, database, convertToVBItem(it));
 
             if (vbupdatedItem.int_Error)
             {
@@ -435,15 +435,15 @@ namespace ObbeRix
 
         public void items_delete(String api_key, String itemid)
         {
-            String config_path = "", model_path = "", prefs_path = "", config_Apikey = "";
-            ObbeRixCom.MainMod.getConfig(api_key, ref config_path, ref model_path, ref prefs_path, ref config_Apikey);
-            if (config_Apikey.Trim().Length == 0)
+            String server = "", login = "", password = "", database = "";
+            ObbeRixCom.MainMod.getConfig(api_key, ref server, ref login, ref password, ref database);
+            if (database.Trim().Length == 0)
             {
                 throw new WebFaultException(HttpStatusCode.Unauthorized);
             }
             VerbaService.Produtos produtos = new Produtos();           
 
-            String r = produtos.Items_Delete(config_path, model_path, prefs_path, config_Apikey, itemid).Trim();
+            String r = produtos.Items_Delete(server, login, password, database, itemid).Trim();
             if (r.ToLower().Equals("ok"))
             {
                 WebOperationContext ctx = WebOperationContext.Current;
@@ -472,9 +472,9 @@ namespace ObbeRix
 
         public invoice invoice_create(String api_key, invoice tempinvoice)
         {
-            String config_path = "", model_path = "", prefs_path = "", config_Apikey = "";
-            ObbeRixCom.MainMod.getConfig(api_key, ref config_path, ref model_path, ref prefs_path, ref config_Apikey);
-            if (config_Apikey.Trim().Length == 0)
+            String server = "", login = "", password = "", database = "";
+            ObbeRixCom.MainMod.getConfig(api_key, ref server, ref login, ref password, ref database);
+            if (database.Trim().Length == 0)
             {
                 throw new WebFaultException(HttpStatusCode.Unauthorized);
             }
@@ -582,7 +582,7 @@ namespace ObbeRix
 
             VerbaService.Docs Docs = new VerbaService.Docs();
             VerbaService.cInvoice vbnewinvoice;
-            vbnewinvoice = Docs.Doc_Create_Update(config_path, model_path, prefs_path, config_Apikey, "", tempinvoice.type, ConvertToVBInvoice(tempinvoice));
+            vbnewinvoice = Docs.Doc_Create_Update(server, login, password, database, "", tempinvoice.type, ConvertToVBInvoice(tempinvoice));
 
             if (vbnewinvoice.int_Error == true)
             {
@@ -637,9 +637,9 @@ namespace ObbeRix
 
         public invoice invoice_update(String api_key, string invoice_id, invoice tempinvoice)
         {
-            String config_path = "", model_path = "", prefs_path = "", config_Apikey = "";
-            ObbeRixCom.MainMod.getConfig(api_key, ref config_path, ref model_path, ref prefs_path, ref config_Apikey);
-            if (config_Apikey.Trim().Length == 0)
+            String server = "", login = "", password = "", database = "";
+            ObbeRixCom.MainMod.getConfig(api_key, ref server, ref login, ref password, ref database);
+            if (database.Trim().Length == 0)
             {
                 throw new WebFaultException(HttpStatusCode.Unauthorized);
             }
@@ -737,7 +737,7 @@ namespace ObbeRix
             invoice newinvoice = tempinvoice;
             VerbaService.Docs Docs = new VerbaService.Docs();
             VerbaService.cInvoice vbnewinvoice;
-            vbnewinvoice = Docs.Doc_Create_Update(config_path, model_path, prefs_path, config_Apikey, invoice_id, tempinvoice.type, ConvertToVBInvoice(tempinvoice));
+            vbnewinvoice = Docs.Doc_Create_Update(server, login, password, database, invoice_id, tempinvoice.type, ConvertToVBInvoice(tempinvoice));
 
             if (vbnewinvoice.int_Error == true)
             {
@@ -776,9 +776,9 @@ namespace ObbeRix
 
         public void invoice_changestate(String api_key, String invoice_id, invoice_changestate inv)
         {
-            String config_path = "", model_path = "", prefs_path = "", config_Apikey = "";
-            ObbeRixCom.MainMod.getConfig(api_key, ref config_path, ref model_path, ref prefs_path, ref config_Apikey);
-            if (config_Apikey.Trim().Length == 0)
+            String server = "", login = "", password = "", database = "";
+            ObbeRixCom.MainMod.getConfig(api_key, ref server, ref login, ref password, ref database);
+            if (database.Trim().Length == 0)
             {
                 throw new WebFaultException(HttpStatusCode.Unauthorized);
             }
@@ -788,7 +788,7 @@ namespace ObbeRix
             inv.payment_mechanism = ObbeRixCom.MainMod.checkString(inv.payment_mechanism);
             VerbaService.Docs Docs = new VerbaService.Docs();
             VerbaService.cInvoice vbinvoice;
-            vbinvoice = Docs.Doc_ChangeState(config_path, model_path, prefs_path, config_Apikey, "", invoice_id, inv.state, inv.payment_mechanism);
+            vbinvoice = Docs.Doc_ChangeState(server, login, password, database, "", invoice_id, inv.state, inv.payment_mechanism);
 
             if (vbinvoice.int_Error)
             {
@@ -1220,9 +1220,9 @@ namespace ObbeRix
 
         public void generate_pdf(String api_key, String invoice_id, bool second_copy)
         {
-            String config_path = "", model_path = "", prefs_path = "", config_Apikey = "";
-            ObbeRixCom.MainMod.getConfig(api_key, ref config_path, ref model_path, ref prefs_path, ref config_Apikey);
-            if (config_Apikey.Trim().Length == 0)
+            String server = "", login = "", password = "", database = "";
+            ObbeRixCom.MainMod.getConfig(api_key, ref server, ref login, ref password, ref database);
+            if (database.Trim().Length == 0)
             {
                 throw new WebFaultException(HttpStatusCode.Unauthorized);
             }
@@ -1230,9 +1230,9 @@ namespace ObbeRix
 
         public System.IO.Stream get_PDF(String api_key, String invoice_id, bool second_copy)
         {
-            String config_path = "", model_path = "", prefs_path = "", config_Apikey = "";
-            ObbeRixCom.MainMod.getConfig(api_key, ref config_path, ref model_path, ref prefs_path, ref config_Apikey);
-            if (config_Apikey.Trim().Length == 0)
+            String server = "", login = "", password = "", database = "";
+            ObbeRixCom.MainMod.getConfig(api_key, ref server, ref login, ref password, ref database);
+            if (database.Trim().Length == 0)
             {
                 throw new WebFaultException(HttpStatusCode.Unauthorized);
             }
@@ -1241,7 +1241,7 @@ namespace ObbeRix
             try
             {
                 VerbaService.Docs Docs = new VerbaService.Docs();
-                FileName = Docs.CreatePDF(config_path, model_path, prefs_path, config_Apikey, invoice_id, "", second_copy, MainMod.getConfigPrinter());
+                FileName = Docs.CreatePDF(server, login, password, database, invoice_id, "", second_copy, MainMod.getConfigPrinter());
 
             }
             catch
@@ -1327,8 +1327,8 @@ namespace ObbeRix
 
         public void sendByEmail(String api_key, String invoice_id, message mail)
         {
-            String config_path = "", model_path = "", prefs_path = "", config_Apikey = "";
-            ObbeRixCom.MainMod.getConfig(api_key, ref config_path, ref model_path, ref prefs_path, ref config_Apikey);
+            String server = "", login = "", password = "", database = "";
+            ObbeRixCom.MainMod.getConfig(api_key, ref server, ref login, ref password, ref database);
 
 
             //added for getting the mail data on the correct data also. this way we can pass the data from json or xml format
@@ -1367,7 +1367,7 @@ namespace ObbeRix
             catch (Exception e) { }
             mail.client = processClientFromRequest(requestXML);
 
-            if (config_Apikey.Trim().Length == 0)
+            if (database.Trim().Length == 0)
             {
                 throw new WebFaultException(HttpStatusCode.Unauthorized);
             }
@@ -1377,14 +1377,14 @@ namespace ObbeRix
 
             bool sv = false;
 
-            FileName = Docs.CreatePDF(config_path, model_path, prefs_path, config_Apikey, invoice_id, FileName, sv, MainMod.getConfigPrinter());
+            FileName = Docs.CreatePDF(server, login, password, database, invoice_id, FileName, sv, MainMod.getConfigPrinter());
 
 
 
             if (File.Exists(FileName))
             {
 
-                Docs.SendByEmail(config_path, model_path, prefs_path, config_Apikey, FileName, mail.client.email, mail.cc, mail.bcc, mail.subject, mail.body);
+                Docs.SendByEmail(server, login, password, database, FileName, mail.client.email, mail.cc, mail.bcc, mail.subject, mail.body);
                 File.Delete(FileName);
             }
             else
@@ -1397,9 +1397,9 @@ namespace ObbeRix
         public receipt partial_payment(String api_key, String document_id, partial_payment payment)
         {
             receipt rec = new receipt();
-            String config_path = "", model_path = "", prefs_path = "", config_Apikey = "";
-            ObbeRixCom.MainMod.getConfig(api_key, ref config_path, ref model_path, ref prefs_path, ref config_Apikey);
-            if (config_Apikey.Trim().Length == 0)
+            String server = "", login = "", password = "", database = "";
+            ObbeRixCom.MainMod.getConfig(api_key, ref server, ref login, ref password, ref database);
+            if (database.Trim().Length == 0)
             {
                 throw new WebFaultException(HttpStatusCode.Unauthorized);
             }
@@ -1412,7 +1412,7 @@ namespace ObbeRix
             //"amount": "10.00", "payment_mechanism": "Cash", "note": "Pagamento parcial", "payment_date": "1234-04-05"            
             VerbaService.Docs Docs = new VerbaService.Docs();
             VerbaService.cInvoice vbnewinvoice;
-            vbnewinvoice = Docs.Doc_Pay(config_path, model_path, prefs_path, config_Apikey, "payment", document_id, amount, payment_mechanism, notes, payment.payment_date);
+            vbnewinvoice = Docs.Doc_Pay(server, login, password, database, "payment", document_id, amount, payment_mechanism, notes, payment.payment_date);
 
             if (vbnewinvoice.int_Error == false)
             {
@@ -1447,9 +1447,9 @@ namespace ObbeRix
         public void uploadItemImageStream(String api_key, String item_id, Stream fileContents)
         {
 
-            String config_path = "", model_path = "", prefs_path = "", config_Apikey = "";
-            ObbeRixCom.MainMod.getConfig(api_key, ref config_path, ref model_path, ref prefs_path, ref config_Apikey);
-            if (config_Apikey.Trim().Length == 0)
+            String server = "", login = "", password = "", database = "";
+            ObbeRixCom.MainMod.getConfig(api_key, ref server, ref login, ref password, ref database);
+            if (database.Trim().Length == 0)
             {
                 throw new WebFaultException(HttpStatusCode.Unauthorized);
             }
@@ -1477,7 +1477,7 @@ namespace ObbeRix
             if(File.Exists(fn)){
 
             VerbaService.Produtos p = new VerbaService.Produtos();
-            String str = p.Items_UpdatePic(config_path, model_path, prefs_path, config_Apikey, item_id, fn);
+            String str = p.Items_UpdatePic(server, login, password, database, item_id, fn);
             File.Delete(fn);
 
             if (!str.Equals("ok"))
@@ -1490,16 +1490,16 @@ namespace ObbeRix
 
         public System.IO.Stream downloadItemImageStream(String api_key, String item_id)
         {
-            String config_path = "", model_path = "", prefs_path = "", config_Apikey = "";
-            ObbeRixCom.MainMod.getConfig(api_key, ref config_path, ref model_path, ref prefs_path, ref config_Apikey);
-            if (config_Apikey.Trim().Length == 0)
+            String server = "", login = "", password = "", database = "";
+            ObbeRixCom.MainMod.getConfig(api_key, ref server, ref login, ref password, ref database);
+            if (database.Trim().Length == 0)
             {
                 throw new WebFaultException(HttpStatusCode.Unauthorized);
             }
 
 
             VerbaService.Produtos p = new VerbaService.Produtos();
-            String fn = p.Items_GetPic(config_path, model_path, prefs_path, config_Apikey, item_id);
+            String fn = p.Items_GetPic(server, login, password, database, item_id);
 
             if (File.Exists(fn))
             {
