@@ -156,7 +156,7 @@ namespace ObbeRixSCM
             this.butNewKey.TabIndex = 8;
             this.butNewKey.Text = "Nova";
             this.butNewKey.UseVisualStyleBackColor = true;
-            this.butNewKey.Click += new System.EventHandler(this.button1_Click);
+            this.butNewKey.Click += new System.EventHandler(this.butNewKey_Click);
             // 
             // butCancelar
             // 

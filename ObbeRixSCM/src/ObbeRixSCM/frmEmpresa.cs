@@ -352,7 +352,7 @@ namespace ObbeRixSCM
             }
         }
 
-        private void button1_Click(object sender, EventArgs e)
+        private void butNewKey_Click(object sender, EventArgs e)
         {
             System.Guid guid = System.Guid.NewGuid();
             txtAPIKey.Text = guid.ToString();
