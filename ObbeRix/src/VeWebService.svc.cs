@@ -20,23 +20,20 @@ namespace ObbeRix
 
         public string test()
         {
-            string ret = "Service Ok!";
-            return ret;
+            return "Service Ok!";
 
         }      
 
         public string testid(String id)
         {
-            string ret = "The url input ID was " + id + "!";
-            return ret;
+            return "The url input ID was " + id + "!";
 
         }
       
 
         public string post_id(String id, string v)
         {
-            string ret = String.Format("the post url input ID whas {0} and string v is {1}", id, v);
-            return ret;
+            return String.Format("the post url input ID whas {0} and string v is {1}", id, v);
 
         }
 
@@ -57,8 +54,7 @@ namespace ObbeRix
 
             if (vbClient.int_Error == true)
             {
-                String errorMessage = vbClient.int_ErrorDesc;
-                throw new WebFaultException<XmlElement>(BuildErrors(errorMessage), (HttpStatusCode) 422);
+                throw new WebFaultException<XmlElement>(BuildErrors(vbClient.int_ErrorDesc), (HttpStatusCode) 422);
             }
 
             // set status code to created
@@ -121,8 +117,7 @@ namespace ObbeRix
 
             if (vbclient.int_Error == true)
             {
-                string errorMessage = vbclient.int_ErrorDesc;
-                throw new WebFaultException<XmlElement>(BuildErrors(errorMessage), HttpStatusCode.NotFound);
+                throw new WebFaultException<XmlElement>(BuildErrors(vbclient.int_ErrorDesc), HttpStatusCode.NotFound);
             }
             return convertFromVBClient(vbclient);
         }
@@ -149,7 +144,6 @@ namespace ObbeRix
             }
 
             Clientes Clients = new Clientes();
-            cClient vbClient;
             try
             {
                 Array clientes = Clients.Clients_ListAll(
@@ -174,10 +168,7 @@ namespace ObbeRix
 
                     if (curr_page == page || mostrar_todas)
                     {
-                        vbClient = (cClient)x;
-
-                        client c = convertFromVBClient(vbClient);
-                        retorno.Add(c);
+                        retorno.Add(convertFromVBClient((cClient)x));
 
                     }
 
@@ -279,12 +270,11 @@ namespace ObbeRix
                 throw new WebFaultException(HttpStatusCode.Unauthorized);
             }
 
-            tax t = new tax();
             VerbaService.cTax vbTax = ConvertToVBTax(tax);
             Iva iva = new VerbaService.Iva();
             VerbaService.cTax newTax;
             newTax = iva.Tax_Create(server, login, password, database, "", vbTax);
-            t = ConvertFromVBTax(newTax);
+            tax t = ConvertFromVBTax(newTax);
                         
 
             if (newTax.int_Error)
@@ -301,7 +291,6 @@ namespace ObbeRix
 
         public tax taxes_get(String api_key, String taxid)
         {
-            tax t = new tax();
             String server = "", login = "", password = "", database = "";
             ObbeRixCom.MainMod.getConfig(api_key, ref server, ref login, ref password, ref database);
             if (database.Trim().Length == 0)
@@ -318,10 +307,7 @@ namespace ObbeRix
                 throw new WebFaultException<XmlElement>(BuildErrors(tax.int_ErrorDesc), HttpStatusCode.NotFound);
             }
 
-            t = ConvertFromVBTax(tax);
-
-
-            return t;
+            return ConvertFromVBTax(tax);
 
 
         }
@@ -379,8 +365,7 @@ namespace ObbeRix
                 throw new WebFaultException<XmlElement>(BuildErrors(vbnewItem.int_ErrorDesc), (HttpStatusCode)422);
             }
 
-           item_pro retorno = convertFromVBItemPro(vbnewItem);
-           return retorno;
+           return convertFromVBItemPro(vbnewItem);
 
         }
       
@@ -562,13 +547,10 @@ namespace ObbeRix
 
             tempinvoice.items = processItemsFromRequest(requestXML);
 
-            invoice newinvoice = tempinvoice;
-
             if (tempinvoice.type == null)
             {
                 tempinvoice.type = "";
             }
-            string invtype = "";
 
 
             // whe are goning to forse the type "invoice", if none other was define
@@ -576,8 +558,6 @@ namespace ObbeRix
             {
                 tempinvoice.type = "invoice";
             }
-
-            invtype = tempinvoice.type;
 
 
             VerbaService.Docs Docs = new VerbaService.Docs();
@@ -592,7 +572,7 @@ namespace ObbeRix
                 throw new WebFaultException<XmlElement>(BuildErrors(vbnewinvoice.int_ErrorDesc), (HttpStatusCode)422);
             }
 
-            newinvoice = ConvertFromVBInvoice(vbnewinvoice);
+            invoice newinvoice = ConvertFromVBInvoice(vbnewinvoice);
 
 
             bool DocCli = false;
@@ -734,7 +714,6 @@ namespace ObbeRix
             }
             
 
-            invoice newinvoice = tempinvoice;
             VerbaService.Docs Docs = new VerbaService.Docs();
             VerbaService.cInvoice vbnewinvoice;
             vbnewinvoice = Docs.Doc_Create_Update(server, login, password, database, invoice_id, tempinvoice.type, ConvertToVBInvoice(tempinvoice));
@@ -753,7 +732,7 @@ namespace ObbeRix
                 throw new WebFaultException<XmlElement>(doc.DocumentElement, (HttpStatusCode)422);
             }
 
-            newinvoice = ConvertFromVBInvoice(vbnewinvoice);
+            invoice newinvoice = ConvertFromVBInvoice(vbnewinvoice);
 
             bool DocCli = false;
 
@@ -805,25 +784,20 @@ namespace ObbeRix
 
         public invoice_receipt invoicereceipt_create(String api_key, invoice_receipt inv)
         {
-            invoice tempinv = inv;
-            tempinv.type = "invoicereceipt";
-            invoice newinvoice = this.invoice_create(api_key, tempinv);
-            return Invoice_To_InvoiceReceipt(newinvoice);
+            inv.type = "invoicereceipt";
+            return Invoice_To_InvoiceReceipt(this.invoice_create(api_key, inv));
         }
 
         public invoice_receipt invoicereceipt_update(String api_key, string invoice_receipt_id, invoice_receipt tempinvoice)
         {
-            invoice tempinv = tempinvoice;
-            tempinv.type = "invoicereceipt";
-            invoice newinvoice = this.invoice_update(api_key, invoice_receipt_id, tempinv);
-            return Invoice_To_InvoiceReceipt(newinvoice);
+            tempinvoice.type = "invoicereceipt";
+            return Invoice_To_InvoiceReceipt(this.invoice_update(api_key, invoice_receipt_id, tempinvoice));
 
         }
 
         public invoice_receipt invoicereceipt_get(String api_key, string invoice_receipt_id)
         {
-            invoice newinvoice = this.invoice_get(api_key, invoice_receipt_id, "invoicereceipt");
-            return Invoice_To_InvoiceReceipt(newinvoice);
+            return Invoice_To_InvoiceReceipt(this.invoice_get(api_key, invoice_receipt_id, "invoicereceipt"));
         }
 
         public invoice_receipts invoicereceipt_listall(String api_key)
@@ -840,8 +814,7 @@ namespace ObbeRix
 
         public void invoicereceipt_changestate(String api_key, string invoice_receipt_id, invoice_receipt_changestate inv)
         {
-            invoice_changestate tempinv = inv;
-            this.invoice_changestate(api_key, invoice_receipt_id, tempinv);
+            this.invoice_changestate(api_key, invoice_receipt_id, inv);
         }
         #endregion
 
@@ -852,25 +825,20 @@ namespace ObbeRix
         //----------------------------------------------------------------------------
         public simplified_invoice simplifiedinvoice_create(String api_key, simplified_invoice inv)
         {
-            invoice tempinv = inv;
-            tempinv.type = "simplifiedinvoice";
-            invoice newinvoice = this.invoice_create(api_key, tempinv);
-            return Invoice_To_SimplifiedInvoice(newinvoice);
+            inv.type = "simplifiedinvoice";
+            return Invoice_To_SimplifiedInvoice(this.invoice_create(api_key, inv));
         }
 
         public simplified_invoice simplifiedinvoice_update(String api_key, string simplified_invoice_id, simplified_invoice tempinvoice)
         {
-            invoice tempinv = tempinvoice;
-            tempinv.type = "simplifiedinvoice";
-            invoice newinvoice = this.invoice_update(api_key, simplified_invoice_id, tempinv);
-            return Invoice_To_SimplifiedInvoice(newinvoice);
+            tempinvoice.type = "simplifiedinvoice";
+            return Invoice_To_SimplifiedInvoice(this.invoice_update(api_key, simplified_invoice_id, tempinvoice));
 
         }
 
         public simplified_invoice simplifiedinvoice_get(String api_key, string simplified_invoice_id)
         {
-            invoice newinvoice = this.invoice_get(api_key, simplified_invoice_id, "simplifiedinvoice");
-            return Invoice_To_SimplifiedInvoice(newinvoice);
+            return Invoice_To_SimplifiedInvoice(this.invoice_get(api_key, simplified_invoice_id, "simplifiedinvoice"));
         }
 
         public simplified_invoices simplifiedinvoice_listall(String api_key)
@@ -887,8 +855,7 @@ namespace ObbeRix
 
         public void simplifiedinvoice_changestate(String api_key, string simplified_invoice_id, simplified_invoice_changestate inv)
         {
-            invoice_changestate tempinv = inv;
-            this.invoice_changestate(api_key, simplified_invoice_id, tempinv);
+            this.invoice_changestate(api_key, simplified_invoice_id, inv);
         }
         #endregion
 
@@ -898,25 +865,20 @@ namespace ObbeRix
         // creditnote
         public credit_note creditnote_create(String api_key, credit_note inv)
         {
-            invoice tempinv = inv;
-            tempinv.type = "creditnote";
-            invoice newinvoice = this.invoice_create(api_key, tempinv);
-            return Invoice_To_CreditNote(newinvoice);
+            inv.type = "creditnote";
+            return Invoice_To_CreditNote(this.invoice_create(api_key, inv));
         }
 
         public credit_note creditnote_update(String api_key, string credit_note_id, credit_note tempinvoice)
         {
-            invoice tempinv = tempinvoice;
-            tempinv.type = "creditnote";
-            invoice newinvoice = this.invoice_update(api_key, credit_note_id, tempinv);
-            return Invoice_To_CreditNote(newinvoice);
+            tempinvoice.type = "creditnote";
+            return Invoice_To_CreditNote(this.invoice_update(api_key, credit_note_id, tempinvoice));
 
         }
 
         public credit_note creditnote_get(String api_key, string credit_note_id)
         {
-            invoice newinvoice = this.invoice_get(api_key, credit_note_id, "creditnote");
-            return Invoice_To_CreditNote(newinvoice);
+            return Invoice_To_CreditNote(this.invoice_get(api_key, credit_note_id, "creditnote"));
         }
 
         public credit_notes creditnote_listall(String api_key)
@@ -933,8 +895,7 @@ namespace ObbeRix
 
         public void creditnote_changestate(String api_key, string credit_note_id, credit_note_changestate inv)
         {
-            invoice_changestate tempinv = inv;
-            this.invoice_changestate(api_key, credit_note_id, tempinv);
+            this.invoice_changestate(api_key, credit_note_id, inv);
         }
         #endregion
 
@@ -944,25 +905,20 @@ namespace ObbeRix
         // debitnote
         public debit_note debitnote_create(String api_key, debit_note inv)
         {
-            invoice tempinv = inv;
-            tempinv.type = "debitnote";
-            invoice newinvoice = this.invoice_create(api_key, tempinv);
-            return Invoice_To_DebitNote(newinvoice);
+            inv.type = "debitnote";
+            return Invoice_To_DebitNote(this.invoice_create(api_key, inv));
         }
 
         public debit_note debitnote_update(String api_key, string debit_note_id, debit_note tempinvoice)
         {
-            invoice tempinv = tempinvoice;
-            tempinv.type = "debitnote";
-            invoice newinvoice = this.invoice_update(api_key, debit_note_id, tempinv);
-            return Invoice_To_DebitNote(newinvoice);
+            tempinvoice.type = "debitnote";
+            return Invoice_To_DebitNote(this.invoice_update(api_key, debit_note_id, tempinvoice));
 
         }
 
         public debit_note debitnote_get(String api_key, string debit_note_id)
         {
-            invoice newinvoice = this.invoice_get(api_key, debit_note_id, "debitnote");
-            return Invoice_To_DebitNote(newinvoice);
+            return Invoice_To_DebitNote(this.invoice_get(api_key, debit_note_id, "debitnote"));
         }
 
         public debit_notes debitnote_listall(String api_key)
@@ -979,8 +935,7 @@ namespace ObbeRix
 
         public void debitnote_changestate(String api_key, string credit_note_id, debit_note_changestate inv)
         {
-            invoice_changestate tempinv = inv;
-            this.invoice_changestate(api_key, credit_note_id, tempinv);
+            this.invoice_changestate(api_key, credit_note_id, inv);
         }
         #endregion
 
@@ -990,25 +945,20 @@ namespace ObbeRix
         // WayBill
         public transport transports_create(String api_key, transport inv)
         {
-            invoice tempinv = inv;
-            tempinv.type = "transport";
-            invoice newinvoice = this.invoice_create(api_key, tempinv);
-            return Invoice_To_Transport(newinvoice);
+            inv.type = "transport";
+            return Invoice_To_Transport(this.invoice_create(api_key, inv));
         }
 
         public transport transports_update(String api_key, string transport_id, transport tempinvoice)
         {
-            invoice tempinv = tempinvoice;
-            tempinv.type = "transport";
-            invoice newinvoice = this.invoice_update(api_key, transport_id, tempinv);
-            return Invoice_To_Transport(newinvoice);
+            tempinvoice.type = "transport";
+            return Invoice_To_Transport(this.invoice_update(api_key, transport_id, tempinvoice));
 
         }
 
         public transport transports_get(String api_key, string transport_id)
         {
-            invoice newinvoice = this.invoice_get(api_key, transport_id, "transport");
-            return Invoice_To_Transport(newinvoice);
+            return Invoice_To_Transport(this.invoice_get(api_key, transport_id, "transport"));
         }
 
         public transports transports_listall(String api_key)
@@ -1025,8 +975,7 @@ namespace ObbeRix
 
         public void transports_changestate(String api_key, string transport_id, transport_changestate inv)
         {
-            invoice_changestate tempinv = inv;
-            this.invoice_changestate(api_key, transport_id, tempinv);
+            this.invoice_changestate(api_key, transport_id, inv);
         }
         #endregion
 
@@ -1036,25 +985,20 @@ namespace ObbeRix
         // shipping
         public shipping shippings_create(String api_key, shipping inv)
         {
-            invoice tempinv = inv;
-            tempinv.type = "shipping";
-            invoice newinvoice = this.invoice_create(api_key, tempinv);
-            return Invoice_To_Shipping(newinvoice);
+            inv.type = "shipping";
+            return Invoice_To_Shipping(this.invoice_create(api_key, inv));
         }
 
         public shipping shippings_update(String api_key, string shipping_id, shipping tempinvoice)
         {
-            invoice tempinv = tempinvoice;
-            tempinv.type = "shipping";
-            invoice newinvoice = this.invoice_update(api_key, shipping_id, tempinv);
-            return Invoice_To_Shipping(newinvoice);
+            tempinvoice.type = "shipping";
+            return Invoice_To_Shipping(this.invoice_update(api_key, shipping_id, tempinvoice));
 
         }
 
         public shipping shippings_get(String api_key, string shipping_id)
         {
-            invoice newinvoice = this.invoice_get(api_key, shipping_id, "shipping");
-            return Invoice_To_Shipping(newinvoice);
+            return Invoice_To_Shipping(this.invoice_get(api_key, shipping_id, "shipping"));
         }
 
         public shippings shippings_listall(String api_key)
@@ -1071,8 +1015,7 @@ namespace ObbeRix
 
         public void shippings_changestate(String api_key, string shipping_id, shipping_changestate inv)
         {
-            invoice_changestate tempinv = inv;
-            this.invoice_changestate(api_key, shipping_id, tempinv);
+            this.invoice_changestate(api_key, shipping_id, inv);
         }
         #endregion
 
@@ -1083,25 +1026,20 @@ namespace ObbeRix
         // devolution
         public devolution devolutions_create(String api_key, devolution inv)
         {
-            invoice tempinv = inv;
-            tempinv.type = "devolution";
-            invoice newinvoice = this.invoice_create(api_key, tempinv);
-            return Invoice_To_Devolution(newinvoice);
+            inv.type = "devolution";
+            return Invoice_To_Devolution(this.invoice_create(api_key, inv));
         }
 
         public devolution devolutions_update(String api_key, string devolution_id, devolution tempinvoice)
         {
-            invoice tempinv = tempinvoice;
-            tempinv.type = "devolution";
-            invoice newinvoice = this.invoice_update(api_key, devolution_id, tempinv);
-            return Invoice_To_Devolution(newinvoice);
+            tempinvoice.type = "devolution";
+            return Invoice_To_Devolution(this.invoice_update(api_key, devolution_id, tempinvoice));
 
         }
 
         public devolution devolutions_get(String api_key, string devolution_id)
         {
-            invoice newinvoice = this.invoice_get(api_key, devolution_id, "devolution");
-            return Invoice_To_Devolution(newinvoice);
+            return Invoice_To_Devolution(this.invoice_get(api_key, devolution_id, "devolution"));
         }
 
         public devolutions devolutions_listall(String api_key)
@@ -1118,8 +1056,7 @@ namespace ObbeRix
 
         public void devolutions_changestate(String api_key, string devolution_id, devolution_changestate inv)
         {
-            invoice_changestate tempinv = inv;
-            this.invoice_changestate(api_key, devolution_id, tempinv);
+            this.invoice_changestate(api_key, devolution_id, inv);
         }
         #endregion
 
@@ -1129,25 +1066,20 @@ namespace ObbeRix
         // quote
         public quote quotes_create(String api_key, quote inv)
         {
-            invoice tempinv = inv;
-            tempinv.type = "quote";
-            invoice newinvoice = this.invoice_create(api_key, tempinv);
-            return Invoice_To_Quote(newinvoice);
+            inv.type = "quote";
+            return Invoice_To_Quote(this.invoice_create(api_key, inv));
         }
 
         public quote quotes_update(String api_key, string quote_id, quote tempinvoice)
         {
-            invoice tempinv = tempinvoice;
-            tempinv.type = "quote";
-            invoice newinvoice = this.invoice_update(api_key, quote_id, tempinv);
-            return Invoice_To_Quote(newinvoice);
+            tempinvoice.type = "quote";
+            return Invoice_To_Quote(this.invoice_update(api_key, quote_id, tempinvoice));
 
         }
 
         public quote quotes_get(String api_key, string quote_id)
         {
-            invoice newinvoice = this.invoice_get(api_key, quote_id, "quote");
-            return Invoice_To_Quote(newinvoice);
+            return Invoice_To_Quote(this.invoice_get(api_key, quote_id, "quote"));
         }
 
         public quotes quotes_listall(String api_key)
@@ -1164,8 +1096,7 @@ namespace ObbeRix
 
         public void quotes_changestate(String api_key, string quote_id, quote_changestate inv)
         {
-            invoice_changestate tempinv = inv;
-            this.invoice_changestate(api_key, quote_id, tempinv);
+            this.invoice_changestate(api_key, quote_id, inv);
         }
         #endregion
 
@@ -1175,25 +1106,20 @@ namespace ObbeRix
         // proforma
         public proforma proformas_create(String api_key, proforma inv)
         {
-            invoice tempinv = inv;
-            tempinv.type = "proforma";
-            invoice newinvoice = this.invoice_create(api_key, tempinv);
-            return Invoice_To_Proforma(newinvoice);
+            inv.type = "proforma";
+            return Invoice_To_Proforma(this.invoice_create(api_key, inv));
         }
 
         public proforma proformas_update(String api_key, string proforma_id, proforma tempinvoice)
         {
-            invoice tempinv = tempinvoice;
-            tempinv.type = "proforma";
-            invoice newinvoice = this.invoice_update(api_key, proforma_id, tempinv);
-            return Invoice_To_Proforma(newinvoice);
+            tempinvoice.type = "proforma";
+            return Invoice_To_Proforma(this.invoice_update(api_key, proforma_id, tempinvoice));
 
         }
 
         public proforma proformas_get(String api_key, string proforma_id)
         {
-            invoice newinvoice = this.invoice_get(api_key, proforma_id, "proforma");
-            return Invoice_To_Proforma(newinvoice);
+            return Invoice_To_Proforma(this.invoice_get(api_key, proforma_id, "proforma"));
         }
 
         public proformas proformas_listall(String api_key)
@@ -1210,8 +1136,7 @@ namespace ObbeRix
 
         public void proformas_changestate(String api_key, string proforma_id, proforma_changestate inv)
         {
-            invoice_changestate tempinv = inv;
-            this.invoice_changestate(api_key, proforma_id, tempinv);
+            this.invoice_changestate(api_key, proforma_id, inv);
         }
 
         #endregion
@@ -1262,7 +1187,7 @@ namespace ObbeRix
                 int bytesToRead = 0;
                 while (nFileLen > 0)
                 {
-                    int n = sourceStream.Read(buffer, bytesToRead, (int)nFileLen - bytesToRead);
+                    int n = sourceStream.Read(buffer, bytesToRead, nFileLen - bytesToRead);
                     if (n <= 0)
                         break;
                     bytesToRead += n;
@@ -1405,14 +1330,11 @@ namespace ObbeRix
             }
             string requestXML = System.ServiceModel.OperationContext.Current.RequestContext.RequestMessage.ToString();
             payment = processPartialPaymentFromRequest(requestXML);
-            decimal amount = payment.amount;
-            string notes = payment.note;
-            string payment_mechanism = payment.payment_mechanism;
             payment.payment_date = date_toVBdate(payment.payment_date);
             //"amount": "10.00", "payment_mechanism": "Cash", "note": "Pagamento parcial", "payment_date": "1234-04-05"            
             VerbaService.Docs Docs = new VerbaService.Docs();
             VerbaService.cInvoice vbnewinvoice;
-            vbnewinvoice = Docs.Doc_Pay(server, login, password, database, "payment", document_id, amount, payment_mechanism, notes, payment.payment_date);
+            vbnewinvoice = Docs.Doc_Pay(server, login, password, database, "payment", document_id, payment.amount, payment.payment_mechanism, payment.note, payment.payment_date);
 
             if (vbnewinvoice.int_Error == false)
             {
@@ -1438,8 +1360,7 @@ namespace ObbeRix
             }
             else
             {
-                XmlElement ex = BuildErrors(vbnewinvoice.int_ErrorDesc);
-                throw new WebFaultException<XmlElement>(ex, HttpStatusCode.NotFound);
+                throw new WebFaultException<XmlElement>(BuildErrors(vbnewinvoice.int_ErrorDesc), HttpStatusCode.NotFound);
             }
 
         }
@@ -1515,7 +1436,7 @@ namespace ObbeRix
                 int bytesToRead = 0;
                 while (nFileLen > 0)
                 {
-                    int n = sourceStream.Read(buffer, bytesToRead, (int)nFileLen - bytesToRead);
+                    int n = sourceStream.Read(buffer, bytesToRead, nFileLen - bytesToRead);
                     if (n <= 0)
                         break;
                     bytesToRead += n;
@@ -1581,8 +1502,7 @@ namespace ObbeRix
             int bytesToRead = 0;
             while (nFileLen > 0)
             {
-                int n = 0;
-                n = sourceStream.Read(buffer, bytesToRead, (int)nFileLen - bytesToRead);
+                int n = sourceStream.Read(buffer, bytesToRead, nFileLen - bytesToRead);
                 if (n <= 0)
                     break;
                 bytesToRead += n;

@@ -61,8 +61,7 @@ namespace ObbeRixCom
             KeyParameter keyParam = new KeyParameter(key);
             paddedCipher.Init(false, keyParam);
 
-            byte[] encValue = null;
-            encValue = Org.BouncyCastle.Utilities.Encoders.Base64.Decode(encvalue);
+            byte[] encValue = Org.BouncyCastle.Utilities.Encoders.Base64.Decode(encvalue);
             byte[] outputBytes = new byte[paddedCipher.GetOutputSize(encValue.Length)];
             int length = paddedCipher.ProcessBytes(encValue, 0, encValue.Length, outputBytes, 0);
             paddedCipher.DoFinal(outputBytes, length);
@@ -345,8 +344,7 @@ namespace ObbeRixCom
         public static string ConnStrManual(string server, string dbname, string login, string password)
         {
             string ConnStr = @"Data Source={0};Initial Catalog={1};User ID={2};password={3};Connect Timeout={4}";
-            string ConnectionString = string.Format(ConnStr, server, dbname, login, password, 5);
-            return ConnectionString;
+            return string.Format(ConnStr, server, dbname, login, password, 5);
         }
 
         public static System.Collections.Generic.List<string> GetLicID(string Server, string Login, string Password, string Database)
