@@ -20,6 +20,18 @@ namespace Tests
             SC.SaveConfig();
         }
 
+        private static void Sql(string baseDados, params string[] comandos)
+        {
+            using (System.Data.SqlClient.SqlConnection conn = new System.Data.SqlClient.SqlConnection(MainMod.ConnStrManual(SqlServer, baseDados, "sa", "x")))
+            {
+                conn.Open();
+                foreach (string comando in comandos)
+                {
+                    new System.Data.SqlClient.SqlCommand(comando, conn).ExecuteNonQuery();
+                }
+            }
+        }
+
         private static void Clica(Control form, string botao)
         {
             Controlo<Button>(form, botao).PerformClick();
@@ -99,6 +111,41 @@ namespace Tests
                 System.Data.SqlClient.SqlDataReader dr = new System.Data.SqlClient.SqlCommand("Select APIKey, Invoice, ClienteTemplate from ObbeRix", conn).ExecuteReader();
                 Assert.True(dr.Read());
                 Assert.Equal(new[] { chave, "FT", "C002" }, new[] { dr["APIKey"], dr["Invoice"], dr["ClienteTemplate"] });
+            }
+        }
+
+        [Fact]
+        public void frmEmpresa_nao_mostra_valores_da_empresa_anterior_nem_lista_o_que_nao_gravou()
+        {
+            Sql("Verba0001", "Delete from ObbeRix", "Insert Into ObbeRix (APIKey, ClienteTemplate, ValidaCliContrib) values ('K-1', 'C001', 1)");
+            // Verba0002 com a tabela ObbeRix de uma versão antiga, sem a coluna ClienteTemplate
+            Sql("Verba0002", "Delete from ObbeRix", "Alter Table ObbeRix Drop Column ClienteTemplate", "Insert Into ObbeRix (APIKey) values ('K-2')");
+            Empresas();
+            try
+            {
+                Ui(() =>
+                {
+                    frmPrincipal f = new frmPrincipal();
+                    f.Show();
+                    Clica(f, "butNova");
+                    Assert.Equal(0, Controlo<eListView>(f, "lvwEmpresas").Items.Count);
+                }, Resposta<frmEmpresa>(e =>
+                {
+                    eCombo codigo = Controlo<eCombo>(e, "eselCodigo");
+                    CheckBox valida = Controlo<CheckBox>(e, "chkValidaCliContrib");
+                    codigo.Chave = "0001";
+                    Assert.True(valida.Checked);
+                    codigo.Chave = "0002";
+                    Assert.Equal(new[] { "K-2", "" }, new[] { "txtAPIKey", "txtClienteTemplate" }.Select(n => Controlo<TextBox>(e, n).Text));
+                    Assert.False(valida.Checked);
+                    Clica(e, "butOk");
+                    Clica(e, "butCancelar");
+                }));
+                Assert.Contains("ClienteTemplate", Assert.Single(Mensagens));
+            }
+            finally
+            {
+                Sql("Verba0002", "Delete from ObbeRix", "Alter Table ObbeRix Add ClienteTemplate varchar(10) null");
             }
         }
 

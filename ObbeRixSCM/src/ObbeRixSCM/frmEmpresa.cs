@@ -107,7 +107,6 @@ namespace ObbeRixSCM
                         }
                     }
                 }
-                int xi = 0;
                 if (mModo.Equals("N"))
                 {
                     if (mLvwEmpresas.Items.ContainsKey(eselCodigo.Chave) == true)
@@ -116,15 +115,7 @@ namespace ObbeRixSCM
                         eselCodigo.Focus();
                         return;
                     }
-                    xi = mLvwEmpresas.AddNewItem(eselCodigo.Chave);
-                    mLvwEmpresas.setColumnValue(xi, "Codigo", eselCodigo.Chave);
                 }
-                else
-                {
-                    xi = mLvwEmpresas.SelectedItems[0].Index;
-                }
-                mLvwEmpresas.setColumnValue(xi, "Descricao", txtDescricao.Text);
-                mLvwEmpresas.setColumnValue(xi, "APIKey", txtAPIKey.Text);
                 System.Data.SqlClient.SqlConnection conn = new System.Data.SqlClient.SqlConnection(MainMod.ConnStrManual(mServer, string.Format("Verba{0}", eselCodigo.Chave), mLogin, mPassword));
                 try
                 {
@@ -215,9 +206,22 @@ namespace ObbeRixSCM
                 }
                 catch (Exception ex)
                 {
+                    conn.Dispose();
                     MessageBox.Show(ex.Message, "Ocorreu uma excepção", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     return;
                 }
+                int xi = 0;
+                if (mModo.Equals("N"))
+                {
+                    xi = mLvwEmpresas.AddNewItem(eselCodigo.Chave);
+                    mLvwEmpresas.setColumnValue(xi, "Codigo", eselCodigo.Chave);
+                }
+                else
+                {
+                    xi = mLvwEmpresas.SelectedItems[0].Index;
+                }
+                mLvwEmpresas.setColumnValue(xi, "Descricao", txtDescricao.Text);
+                mLvwEmpresas.setColumnValue(xi, "APIKey", txtAPIKey.Text);
                 DialogResult = DialogResult.OK;
                 Close();
             }
@@ -293,6 +297,14 @@ namespace ObbeRixSCM
                     dr.Dispose();
                     DsoGlob.CommandText = "Select * from ObbeRix";
                     dr = DsoGlob.ExecuteReader();
+                    txtAPIKey.Text = "";
+                    txtUtilConfig.Text = "";
+                    txtClienteTemplate.Text = "";
+                    txtProdutoTemplate.Text = "";
+                    foreach (CheckBox chk in new[] { chkActivaClientes, chkActivaProdutos, chkInvoice, chkInvoiceReceipt, chkSimplifiedInvoice, chkCreditNote, chkDebitNote, chkTransport, chkShipping, chkDevolution, chkQuote, chkProforma, chkPayment, chkValidaCliContrib })
+                    {
+                        chk.Checked = false;
+                    }
                     if (dr.Read())
                     {
                         txtAPIKey.Text = dr["APIKey"].ToString();
@@ -341,6 +353,7 @@ namespace ObbeRixSCM
                 }
                 catch (Exception ex)
                 {
+                    conn.Dispose();
                     MessageBox.Show(ex.Message, "Falha na ligação à Base de Dados!", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
             }
