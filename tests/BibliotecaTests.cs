@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Windows.Forms;
 using ObbeRixCom;
 using Xunit;
@@ -56,7 +57,7 @@ namespace Tests
             SC.Server = "127.0.0.1,1433";
             SC.Login = "sa";
             SC.Password = "segredo";
-            SC.ServerPort = 8901;
+            SC.ServerPort = 40000;
             SC.Printer = "PDF";
             SC.ServerAddress = "http://obberix";
             SC.Empresas.Clear();
@@ -66,7 +67,7 @@ namespace Tests
 
             ServiceConfig lido = new ServiceConfig();
             Assert.Equal("segredo", lido.Password);
-            Assert.Equal(new object[] { "127.0.0.1,1433", "sa", 8901, "PDF", "http://obberix" }, new object[] { lido.Server, lido.Login, lido.ServerPort, lido.Printer, lido.ServerAddress });
+            Assert.Equal(new object[] { "127.0.0.1,1433", "sa", 40000, "PDF", "http://obberix" }, new object[] { lido.Server, lido.Login, lido.ServerPort, lido.Printer, lido.ServerAddress });
             Assert.Equal(2, lido.Empresas.Count);
             Assert.Equal("Segunda", lido.Empresas[1].Descricao);
 
@@ -112,6 +113,8 @@ namespace Tests
                 Assert.Equal(MainMod.FDNum(1234.5, 2), lvw.getColumnValue(1, "Valor", true));
                 Assert.Equal(new DateTime(2026, 3, 4), lvw.getColumnValue(1, "Data", false));
                 Assert.Equal("04/03/2026", lvw.getColumnValue(1, "Data", true));
+                lvw.setColumnValue("C3", "Nome", "Outro");
+                Assert.Equal(new object[] { "Nome A1", "Nome B2" }, new[] { 0, 1 }.Select(i => lvw.getColumnValue(i, "Nome", true)));
             });
         }
 
@@ -139,6 +142,10 @@ namespace Tests
                 esel.Lista = "NC:NC-Nota;ND:ND-Nota;";
                 Assert.Equal(new[] { "NC", "NC" }, new[] { esel.Chave, avisada });
                 Assert.Equal(2, esel.Items.Count);
+                esel.Lista = "FT:FT-Fatura; série A;FR:FR-Fatura-Recibo;";
+                Assert.Equal(new object[] { "FT-Fatura", "FR-Fatura-Recibo" }, esel.Items.Cast<object>());
+                esel.Chave = "FR";
+                Assert.Equal("FR-Fatura-Recibo", esel.Texto);
                 f.Close();
             });
         }

@@ -86,11 +86,11 @@ namespace ObbeRixCom
         public void SaveConfig()
         {
             SQLiteConnection sqConnection = new SQLiteConnection(mConnectionString);
+            SQLiteCommand cmd = new SQLiteCommand();
             try
             {
                 sqConnection.Open();
 
-                SQLiteCommand cmd = new SQLiteCommand();
                 cmd.Connection = sqConnection;
 
                 cmd.CommandText = "Select Count(NumRegisto) as Contagem from Configura";
@@ -120,7 +120,7 @@ namespace ObbeRixCom
                 cmd.Parameters.Add("@Server", DbType.String).Value = mServer;
                 cmd.Parameters.Add("@Login", DbType.String).Value = mLogin;
                 cmd.Parameters.Add("@Password", DbType.String).Value = MainMod.BlowfishEncrypt(mPassword, MainMod.benc);
-                cmd.Parameters.Add("@ServerPort", DbType.Int16).Value = mServerPort;
+                cmd.Parameters.Add("@ServerPort", DbType.Int32).Value = mServerPort;
                 cmd.Parameters.Add("@Printer", DbType.String).Value = mPrinter;
                 cmd.Parameters.Add("@ServerAddress", DbType.String).Value = mServerAddres;
 
@@ -150,6 +150,8 @@ namespace ObbeRixCom
             }
             catch (Exception ex)
             {
+                cmd.Dispose();
+                sqConnection.Dispose();
                 throw ex;
             }
             sqConnection.Close();
@@ -162,15 +164,16 @@ namespace ObbeRixCom
             mEmpresas = new List<Empresa>();
 
             SQLiteConnection sqConnection = new SQLiteConnection(mConnectionString);
+            SQLiteCommand cmd = new SQLiteCommand();
+            SQLiteDataReader dr = null;
             try
             {
                 sqConnection.Open();
 
-                SQLiteCommand cmd = new SQLiteCommand();
                 cmd.Connection = sqConnection;
 
                 cmd.CommandText = "Select * from Configura";
-                SQLiteDataReader dr = cmd.ExecuteReader();
+                dr = cmd.ExecuteReader();
 
                 if (dr.Read())
                 {
@@ -202,6 +205,12 @@ namespace ObbeRixCom
             }
             catch (Exception ex)
             {
+                if (dr != null)
+                {
+                    dr.Dispose();
+                }
+                cmd.Dispose();
+                sqConnection.Dispose();
                 throw ex;
             }
             sqConnection.Close();
@@ -262,6 +271,7 @@ namespace ObbeRixCom
             {
             }
 
+            cNet.Dispose();
         }
     }
 }

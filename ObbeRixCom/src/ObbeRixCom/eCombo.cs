@@ -95,7 +95,7 @@ namespace ObbeRixCom
 
                 for (int i = 0; i < iListaArr.Length; i++)
                 {
-                    if (iListaArr[i].Trim().Length > 0)
+                    if (iListaArr[i].Contains(":"))
                     {
                         string[] l = iListaArr[i].Split(':');
 

@@ -91,7 +91,10 @@ namespace ObbeRixCom
         public void setColumnValue(string Key, string ColumnName, object value)
         {
             int itemIndex = getItemIndex(Key);
-            setColumnValue(itemIndex, ColumnName, value);
+            if (itemIndex >= 0)
+            {
+                setColumnValue(itemIndex, ColumnName, value);
+            }
         }
 
         public void setColumnValue(int itemIndex, string ColumnName, object value)
@@ -309,6 +312,10 @@ namespace ObbeRixCom
 
             if (SmallImageList == null)
             {
+                if (mSmallIcons != null)
+                {
+                    mSmallIcons.Dispose();
+                }
                 mSmallIcons = new ImageList();
                 SmallImageList = mSmallIcons;
             }

@@ -419,6 +419,7 @@ namespace ObbeRixCom
                     }
                 }
                 eventLog.WriteEntry(sb.ToString(), tipo);
+                eventLog.Dispose();
             }
             catch { }
         }
