@@ -245,6 +245,10 @@ namespace Tests
 
             Cria("/items.xml", "<item><id>B1</id><name>Caneta</name></item>", 200);
             Assert.Equal(400, Pedido("POST", $"/itempics/B1.xml?api_key={K}", "isto não é uma imagem", out r));
+
+            string cli = Cria("/clients.xml", "<client><name>Ana</name></client>");
+            string id = Cria("/invoices.xml", Fatura("invoice", $"<code>{cli}</code>", "10"), 200);
+            Assert.Equal(400, Pedido("PUT", $"/invoices/{id}.xml?api_key={K}", Fatura("invoice", $"<code>{cli}</code>", "5").Replace("<items>", "<items><!-- linha 1 -->"), out r));
         }
     }
 }

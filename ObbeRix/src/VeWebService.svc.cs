@@ -436,7 +436,7 @@ namespace ObbeRix
             }
             else
             {
-                int code = 0;
+                int code = 422;
 
                 if (r.ToLower().StartsWith("401"))
                 {
@@ -708,9 +708,9 @@ namespace ObbeRix
 
                 tempinvoice.items = processItemsFromRequest(requestXML);
             }
-            catch (Exception)
+            catch (Exception e)
             {
-
+                throw new WebFaultException<string>(e.Message, HttpStatusCode.BadRequest);
             }
             
 
@@ -1169,8 +1169,9 @@ namespace ObbeRix
                 FileName = Docs.CreatePDF(server, login, password, database, invoice_id, "", second_copy, MainMod.getConfigPrinter());
 
             }
-            catch
+            catch (Exception e)
             {
+                throw new WebFaultException<string>(e.Message, HttpStatusCode.InternalServerError);
             }
 
             if (File.Exists(FileName))
@@ -1388,6 +1389,7 @@ namespace ObbeRix
                 }
 
                 bmp.Save(fn, bmpFormat);
+                bmp.Dispose();
             }
             catch (Exception e)
             {
